@@ -1,0 +1,12 @@
+// SKELETON (generated; replace with the real implementation)
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using Emitter;
+namespace Emitter
+{
+    public class Proj_Bullet : MonoBehaviour
+    {
+    }
+}

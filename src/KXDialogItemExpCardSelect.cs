@@ -1,0 +1,11 @@
+// SKELETON (generated; replace with the real implementation)
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using Emitter;
+public class KXDialogItemExpCardSelect : KXUI
+{
+    public void SetExpCardList(List<Exp> list) { }
+    public void UpdateState(Exp current) { }
+}

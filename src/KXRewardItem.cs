@@ -1,0 +1,11 @@
+// SKELETON (generated; replace with the real implementation)
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using Emitter;
+public class KXRewardItem : KXUI
+{
+    public void ResetAlpha() { }
+    public void SetReward(RewardModel reward) { }
+}

@@ -1,0 +1,7 @@
+// SKELETON (generated; replace with the real implementation)
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using Emitter;
+public enum MissionStruct { LuckyDrawWeaponCount }

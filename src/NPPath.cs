@@ -1,0 +1,13 @@
+// SKELETON (generated; replace with the real implementation)
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using Emitter;
+public class NPPath
+{
+    public class Pt
+    {
+        public float BehaviorDuration;
+    }
+}

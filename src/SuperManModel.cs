@@ -1,0 +1,12 @@
+// SKELETON (generated; replace with the real implementation)
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using Emitter;
+public class SuperManModel
+{
+    public int Id;
+    public int Level;
+    public string Name;
+}
