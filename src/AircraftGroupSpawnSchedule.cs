@@ -1,23 +1,23 @@
-// SKELETON (generated; replace with the real implementation)
-using System;
-using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using Emitter;
+
+/// <summary>
+/// A group of aircraft spawned together, by time (SpawnCond.Time) or once the previous wave is gone
+/// (SpawnCond.TimeAndWave).
+/// </summary>
 public class AircraftGroupSpawnSchedule
 {
-    public AircraftGroupSpawnSchedule() { }
-    public List<AircraftSpawnSchedule> mAircrafts;
-    public int mCrewId;
-    public Quaternion mGroupRot;
-    public bool mIgnoreOffset;
-    public bool mIsBoss;
-    public float mScrollMultiplier;
-    public GameScene.SpawnCond mSpawnCondition;
-    public float mSpawnDelay;
-    public GameScene.SpawnPoint mSpawnPoint;
-    public float mSpeedMultiplier;
-    public float mTimeTrigger;
-    public bool mTowards2Target;
-    public int mWaveIndex;
+	public List<AircraftSpawnSchedule> mAircrafts = new List<AircraftSpawnSchedule>();
+	public int mWaveIndex;
+	public int mCrewId;
+	public GameScene.SpawnCond mSpawnCondition;
+	public GameScene.SpawnPoint mSpawnPoint;
+	public float mTimeTrigger;
+	public float mSpawnDelay;
+	public float mSpeedMultiplier = 1;
+	public float mScrollMultiplier = 1;
+	public bool mIgnoreOffset;
+	public bool mTowards2Target;
+	public bool mIsBoss;
+	public Quaternion mGroupRot;
 }

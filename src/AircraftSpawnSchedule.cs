@@ -1,17 +1,15 @@
-// SKELETON (generated; replace with the real implementation)
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
-using Emitter;
+
+/// <summary>
+/// One aircraft of a spawn group: its prefab, waypoint path and offset from the group's spawn point.
+/// </summary>
 public class AircraftSpawnSchedule
 {
-    public AircraftSpawnSchedule() { }
-    public int mParameterId;
-    public string mPathName;
-    public string mPrefabName;
-    public Vector3 mRelPos;
-    public Quaternion mRot;
-    public string mType;
-    public int mWaveIndex;
+	public string mPrefabName;
+	public string mPathName;
+	public string mType;
+	public int mParameterId;
+	public int mWaveIndex;
+	public Vector3 mRelPos;
+	public Quaternion mRot;
 }

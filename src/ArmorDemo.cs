@@ -1,10 +1,13 @@
-// SKELETON (generated; replace with the real implementation)
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using Emitter;
+/// <summary>
+/// The lobby's showcase behind the panels; the lobby remembers which one is asked for.
+/// </summary>
 public class ArmorDemo
 {
-    public enum DemoType { AllStarSkyBgPanel, Null, SuperMan, SuperManNPet }
+    public enum DemoType
+    {
+        Null,
+        SuperMan,
+        SuperManNPet,
+        AllStarSkyBgPanel
+    }
 }

@@ -1,13 +1,8 @@
-// SKELETON (generated; replace with the real implementation)
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using Emitter;
-public class ArmorModel
+using CsvHelper;
+
+public class ArmorModel : GangPart
 {
-    public int Id;
-    public int Level;
-    public int MaxLevel;
-    public string Name;
+	public ArmorModel(CsvRow r) : base(r)
+	{
+	}
 }

@@ -1,10 +1,14 @@
-// SKELETON (generated; replace with the real implementation)
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using Emitter;
+using CsvHelper;
+
+/// <summary>
+/// Row n of Base-ArmorUp.csv: the experience needed to leave armor level n.
+/// </summary>
 public class ArmorUpgRequirement
 {
-    public float ExpRequired;
+	public float ExpRequired;
+
+	public ArmorUpgRequirement(CsvRow r)
+	{
+		ExpRequired = r.Float("ExpRequired");
+	}
 }

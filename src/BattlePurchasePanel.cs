@@ -1,10 +1,13 @@
-// SKELETON (generated; replace with the real implementation)
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
-using Emitter;
+
+/// <summary>
+/// The battle shop, opened when a battle offer cannot be paid in diamonds.
+/// </summary>
 public class BattlePurchasePanel : MonoBehaviour
 {
-    public void Show() { }
+	public void Show()
+	{
+		KXDebug.Log("battle shop");
+		gameObject.SetActive(true);
+	}
 }

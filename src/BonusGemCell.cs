@@ -1,10 +1,9 @@
-// SKELETON (generated; replace with the real implementation)
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
-using Emitter;
+
+/// <summary>
+/// A formation cell; mPos is in pixels of a 640x960 screen.
+/// </summary>
 public class BonusGemCell
 {
-    public Vector3 mPos;
+	public Vector3 mPos;
 }

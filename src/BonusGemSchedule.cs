@@ -1,10 +1,9 @@
-// SKELETON (generated; replace with the real implementation)
-using System;
-using System.Collections;
 using System.Collections.Generic;
-using UnityEngine;
-using Emitter;
+
+/// <summary>
+/// A formation: one cell per aircraft.
+/// </summary>
 public class BonusGemSchedule
 {
-    public List<BonusGemCell> mGemCells;
+	public List<BonusGemCell> mGemCells = new List<BonusGemCell>();
 }

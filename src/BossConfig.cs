@@ -1,14 +1,23 @@
-// SKELETON (generated; replace with the real implementation)
 using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using Emitter;
+using CsvHelper;
+
+/// <summary>
+/// A boss-mode stage (BossConfig.csv); Diff is a StageDifficulty, written by name in the table.
+/// </summary>
 public class BossConfig
 {
-    public string Background;
-    public int BossId;
-    public int Diff;
-    public int StageDiffLv;
-    public float SuggestCF;
+	public int BossId;
+	public int Diff;
+	public int StageDiffLv;
+	public float SuggestCF;
+	public string Background;
+
+	public BossConfig(CsvRow r)
+	{
+		BossId = r.Int("BossId");
+		Diff = (int)(StageDifficulty)Enum.Parse(typeof(StageDifficulty), r.Str("Diff"));
+		StageDiffLv = r.Int("StageDiffLv");
+		SuggestCF = r.Float("SuggestCF");
+		Background = r.Str("Background");
+	}
 }

@@ -1,11 +1,8 @@
-// SKELETON (generated; replace with the real implementation)
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using Emitter;
+/// <summary>
+/// Endless round row: difficulty level and suggested combat power.
+/// </summary>
 public class EndlessCF
 {
-    public int DiffLevel;
-    public float SuggestCF;
+	public int DiffLevel;
+	public float SuggestCF;
 }

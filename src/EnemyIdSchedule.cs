@@ -1,11 +1,8 @@
-// SKELETON (generated; replace with the real implementation)
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using Emitter;
+/// <summary>
+/// Enemy of a tier from a round on: prefab id and parameter id.
+/// </summary>
 public class EnemyIdSchedule
 {
-    public int DiffParam;
-    public int Id;
+	public int Id;
+	public int DiffParam;
 }

@@ -1,10 +1,13 @@
-// SKELETON (generated; replace with the real implementation)
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using Emitter;
+/// <summary>
+/// States of the game; Game keeps the current one (Battle runs from "Ready Go" to the end of a battle).
+/// </summary>
 public class GameState
 {
-    public enum States { Battle }
+	public enum States
+	{
+		Lobby,
+		Loading,
+		Battle,
+		End
+	}
 }

@@ -1,12 +1,41 @@
-// SKELETON (generated; replace with the real implementation)
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
-using Emitter;
+
+/// <summary>
+/// One fighter in the armor upgrade list: its icon and name, with marks for selected and going into battle.
+/// </summary>
 public class KXArmorListItem : KXUI
 {
-    public bool IsAttack { get; set; }
-    public bool IsSelect { get; set; }
-    public void SetData(SuperManModel model) { }
+    public UISprite Icon;
+    public UILabel NameLabel;
+    public GameObject SelectMark;
+    public GameObject AttackMark;
+
+    private bool mIsSelect;
+    private bool mIsAttack;
+
+    public bool IsSelect
+    {
+        get { return mIsSelect; }
+        set
+        {
+            mIsSelect = value;
+            SetGOActive(SelectMark, value);
+        }
+    }
+
+    public bool IsAttack
+    {
+        get { return mIsAttack; }
+        set
+        {
+            mIsAttack = value;
+            SetGOActive(AttackMark, value);
+        }
+    }
+
+    public void SetData(SuperManModel model)
+    {
+        Icon.spriteName = ResourceNameUtil.BuildResourceName(model.Id, ResourceCatelog.SUPERMAN, ResourceDetail.ICON);
+        NameLabel.text = model.Name;
+    }
 }

@@ -1,11 +1,14 @@
-// SKELETON (generated; replace with the real implementation)
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
-using Emitter;
+
 public class KXDebug
 {
-    public static void Log(object message) { }
-    public static void LogError(object message) { }
+	public static void Log(object message)
+	{
+		Debug.Log(message);
+	}
+
+	public static void LogError(object message)
+	{
+		Debug.LogError(message);
+	}
 }

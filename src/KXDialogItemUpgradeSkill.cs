@@ -1,10 +1,30 @@
-// SKELETON (generated; replace with the real implementation)
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
-using Emitter;
+
+/// <summary>
+/// Skill upgrade dialog content: the fighter's skill and the upgrade price; the upgrade button calls KXUIdelegate.
+/// </summary>
 public class KXDialogItemUpgradeSkill : KXUI
 {
-    public void SetGang(Gang gang) { }
+    public UILabel SkillName;
+    public UILabel SkillLevel;
+    public UILabel Price;
+
+    private Gang mGang;
+
+    public void SetGang(Gang gang)
+    {
+        mGang = gang;
+        SkillName.text = gang.SkillM.Name;
+        SkillLevel.text = "等级 " + gang.SkillM.Level + "/" + gang.SkillM.MaxLevel;
+        Price.text = KXMaterial.GetName(gang.UpgradeSkillUnit) + " " + gang.UpgradeSkillPrice;
+    }
+
+    public void Upgrade()
+    {
+        if (KXUIdelegate != null)
+        {
+            KXUIdelegate(mGang);
+        }
+        SetGang(mGang);
+    }
 }

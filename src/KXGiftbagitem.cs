@@ -1,15 +1,30 @@
-// SKELETON (generated; replace with the real implementation)
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
-using Emitter;
+
+/// <summary>
+/// The offer shown by the gift panel: the bag's art for layout 1 or 2 and its name.
+/// </summary>
 public class KXGiftbagitem : KXUI
 {
-    public BigGiftBag GiftData { get; set; }
     public UISprite ItemSprite;
-    public UILabel ItemText;
     public UISprite QtySprite;
-    public void SetBigGiftBag(BigGiftBag b) { }
-    public void SetBigGiftSprite(BigGiftBag b, int style) { }
+    public UILabel ItemText;
+
+    private BigGiftBag mGiftData;
+
+    public BigGiftBag GiftData
+    {
+        get { return mGiftData; }
+    }
+
+    public void SetBigGiftBag(BigGiftBag b)
+    {
+        mGiftData = b;
+        ItemText.text = b.ProductName;
+    }
+
+    public void SetBigGiftSprite(BigGiftBag b, int style)
+    {
+        ItemSprite.spriteName = "GiftBag_" + b.ProductId + "_" + style;
+        QtySprite.spriteName = "GiftBag_amount_" + b.ProductId;
+    }
 }

@@ -1,13 +1,10 @@
-// SKELETON (generated; replace with the real implementation)
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using Emitter;
+/// <summary>
+/// Resources paths of the list item views built with KXUI.BuildAndAddChild.
+/// </summary>
 public class KXItemUIStruct
 {
-    public const string PREFAB_UI_ITEM_LOTTERY_CARD = default;
-    public const string PREFAB_UI_ITEM_MISSION = default;
-    public const string PREFAB_UI_ITEM_REWARD = default;
-    public const string PREFAB_UI_ITEM_UPGRADE = default;
+    public const string PREFAB_UI_ITEM_MISSION = "UI/Items/MissionItem";
+    public const string PREFAB_UI_ITEM_LOTTERY_CARD = "UI/Items/LotteryCardItem";
+    public const string PREFAB_UI_ITEM_REWARD = "UI/Items/RewardItem";
+    public const string PREFAB_UI_ITEM_UPGRADE = "UI/Items/ArmorListItem";
 }

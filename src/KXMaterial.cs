@@ -1,10 +1,13 @@
-// SKELETON (generated; replace with the real implementation)
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using Emitter;
+using CsvHelper;
+
 public class KXMaterial
 {
-    public static string GetName(int materialId) { return default(string); }
+	/// <summary>
+	/// Display name of a goods id from Goods.csv (currencies, cards, items, fighters); the id itself when unknown.
+	/// </summary>
+	public static string GetName(int materialId)
+	{
+		CsvRow r = CsvMgr.GetInstance().Find("Goods.csv", materialId);
+		return r != null ? r.Str("Name") : materialId.ToString();
+	}
 }

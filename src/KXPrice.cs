@@ -1,10 +1,12 @@
-// SKELETON (generated; replace with the real implementation)
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
-using Emitter;
+
 public class KXPrice
 {
-    public static int LUCKY_DRAW_ONE { get; set; }
+	/// <summary>
+	/// Diamonds for one lucky draw: 0 while the free draw is ready (PlayerPrefs "lucky_draw_one" is 0), else 10.
+	/// </summary>
+	public static int LUCKY_DRAW_ONE
+	{
+		get { return PlayerPrefs.GetInt("lucky_draw_one") == 0 ? 0 : 10; }
+	}
 }

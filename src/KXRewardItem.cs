@@ -1,11 +1,20 @@
-// SKELETON (generated; replace with the real implementation)
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
-using Emitter;
+
+/// <summary>
+/// One lucky draw reward; its TweenAlpha and TweenScale bring it in after ResetAlpha.
+/// </summary>
 public class KXRewardItem : KXUI
 {
-    public void ResetAlpha() { }
-    public void SetReward(RewardModel reward) { }
+    public UIWidget Body;
+    public UILabel RewardLabel;
+
+    public void ResetAlpha()
+    {
+        Body.alpha = 0f;
+    }
+
+    public void SetReward(RewardModel reward)
+    {
+        RewardLabel.text = reward.Name + " x" + reward.Qty;
+    }
 }

@@ -1,10 +1,24 @@
-// SKELETON (generated; replace with the real implementation)
-using System;
 using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using Emitter;
+
+/// <summary>
+/// The lucky draw: rewards drawn by weight from LuckDraw.csv.
+/// </summary>
 public class LuckDrawContainer
 {
-    public ArrayList LuckDraw(int count) { return default(ArrayList); }
+	private ArrayList mPool;
+
+	public LuckDrawContainer(ArrayList pool)
+	{
+		mPool = pool;
+	}
+
+	public ArrayList LuckDraw(int count)
+	{
+		ArrayList list = new ArrayList();
+		for (int i = 0; i < count; i++)
+		{
+			list.Add(RewardModel.Pick(mPool));
+		}
+		return list;
+	}
 }

@@ -1,7 +1,4 @@
-// SKELETON (generated; replace with the real implementation)
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using Emitter;
-public enum MissionStruct { LuckyDrawWeaponCount }
+/// <summary>
+/// LuckyDrawWeaponCount is the lucky draw's purchase unit: diamonds (10001).
+/// </summary>
+public enum MissionStruct { LuckyDrawWeaponCount = 10001 }

@@ -1,16 +1,13 @@
-// SKELETON (generated; replace with the real implementation)
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using Emitter;
+/// <summary>
+/// Endless crew row of a round and wave. SpawnPoint holds GameScene.SpawnPoint numbers; Formation 0 = none.
+/// </summary>
 public class NewCrewSchedule
 {
-    public int CrewQty;
-    public int Formation;
-    public float OffsetZ;
-    public string PathName;
-    public int SpawnPoint;
-    public float Speed;
-    public Aircraft.Tiers Tier;
+	public Aircraft.Tiers Tier;
+	public string PathName;
+	public int SpawnPoint;
+	public float Speed;
+	public int CrewQty;
+	public float OffsetZ;
+	public int Formation;
 }

@@ -1,12 +1,8 @@
-// SKELETON (generated; replace with the real implementation)
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using Emitter;
-public class PetModel
+using CsvHelper;
+
+public class PetModel : GangPart
 {
-    public int Id;
-    public int Level;
-    public string Name;
+	public PetModel(CsvRow r) : base(r)
+	{
+	}
 }

@@ -1,7 +1,1 @@
-// SKELETON (generated; replace with the real implementation)
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using Emitter;
-public enum ResourceCatelog { ITEM, PET, SUPERMAN }
+public enum ResourceCatelog { ITEM, PET, SUPERMAN, SKILL }

@@ -1,9 +1,10 @@
-// SKELETON (generated; replace with the real implementation)
 using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using Emitter;
+
+/// <summary>
+/// One delayed call of the Timer: the game time left and the callback.
+/// </summary>
 public class Schedule
 {
+	public float TimeLeft;
+	public Action<Schedule> Callback;
 }

@@ -1,10 +1,14 @@
-// SKELETON (generated; replace with the real implementation)
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
-using Emitter;
+
+/// <summary>
+/// The feedback form of the main menu.
+/// </summary>
 public class SendEmailMessage : MonoBehaviour
 {
-    public void InitUi() { }
+    public UIInput Content;
+
+    public void InitUi()
+    {
+        Content.value = string.Empty;
+    }
 }

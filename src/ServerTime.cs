@@ -1,11 +1,10 @@
-// SKELETON (generated; replace with the real implementation)
 using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using Emitter;
+
+/// <summary>
+/// The server's clock: time in unix seconds, DateTime the same instant (DateUtil.GetTime(time.ToString())).
+/// </summary>
 public class ServerTime
 {
-    public DateTime DateTime;
-    public long time;
+	public long time;
+	public DateTime DateTime;
 }

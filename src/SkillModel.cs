@@ -1,12 +1,8 @@
-// SKELETON (generated; replace with the real implementation)
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using Emitter;
-public class SkillModel
+using CsvHelper;
+
+public class SkillModel : GangPart
 {
-    public int Level;
-    public int MaxLevel;
-    public string Name;
+	public SkillModel(CsvRow r) : base(r)
+	{
+	}
 }

@@ -1,12 +1,36 @@
-// SKELETON (generated; replace with the real implementation)
-using System;
-using System.Collections;
 using System.Collections.Generic;
-using UnityEngine;
-using Emitter;
+
+/// <summary>
+/// Sound effects by name. There is no audio here: it remembers what is playing and logs it.
+/// </summary>
 public class SoundEffectManager
 {
-    public void EndSoundEffect(string name) { }
-    public void PlaySoundEffect(string name) { }
-    public static SoundEffectManager Singleton { get; set; }
+    private static SoundEffectManager mSingleton;
+    public List<string> Playing = new List<string>();
+
+    public static SoundEffectManager Singleton
+    {
+        get
+        {
+            if (mSingleton == null)
+            {
+                mSingleton = new SoundEffectManager();
+            }
+            return mSingleton;
+        }
+    }
+
+    public void PlaySoundEffect(string name)
+    {
+        if (!Playing.Contains(name))
+        {
+            Playing.Add(name);
+        }
+        KXDebug.Log("Sound: " + name);
+    }
+
+    public void EndSoundEffect(string name)
+    {
+        Playing.Remove(name);
+    }
 }

@@ -1,10 +1,6 @@
-// SKELETON (generated; replace with the real implementation)
-using System;
 using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using Emitter;
+
 public class StageContainer
 {
-    public ArrayList StageList;
+	public ArrayList StageList;
 }

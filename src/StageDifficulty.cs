@@ -1,7 +1,9 @@
-// SKELETON (generated; replace with the real implementation)
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using Emitter;
-public enum StageDifficulty { EASY, HARD, NORMAL }
+/// <summary>
+/// Stage difficulty; the numbers are those of the config tables (BossConfig.Diff is cast to it).
+/// </summary>
+public enum StageDifficulty
+{
+	EASY = 0,
+	NORMAL = 1,
+	HARD = 2
+}

@@ -1,12 +1,16 @@
-// SKELETON (generated; replace with the real implementation)
 using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using Emitter;
+using CsvHelper;
+
 public class StageInfo
 {
-    public StageDifficulty SDifficulty;
-    public string StageBg;
-    public int StageID;
+	public int StageID;
+	public StageDifficulty SDifficulty;
+	public string StageBg;
+
+	public StageInfo(CsvRow r)
+	{
+		StageID = r.Int("StageID");
+		SDifficulty = (StageDifficulty)Enum.Parse(typeof(StageDifficulty), r.Str("SDifficulty"));
+		StageBg = r.Str("StageBg");
+	}
 }

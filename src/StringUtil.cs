@@ -1,10 +1,7 @@
-// SKELETON (generated; replace with the real implementation)
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using Emitter;
 public class StringUtil
 {
-    public static bool IsNull(string s) { return default(bool); }
+	public static bool IsNull(string s)
+	{
+		return string.IsNullOrEmpty(s);
+	}
 }

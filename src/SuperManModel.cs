@@ -1,12 +1,8 @@
-// SKELETON (generated; replace with the real implementation)
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using Emitter;
-public class SuperManModel
+using CsvHelper;
+
+public class SuperManModel : GangPart
 {
-    public int Id;
-    public int Level;
-    public string Name;
+	public SuperManModel(CsvRow r) : base(r)
+	{
+	}
 }

@@ -1,10 +1,16 @@
-// SKELETON (generated; replace with the real implementation)
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using Emitter;
+/// <summary>
+/// Parameters of the common title bar (UI id -2): the title sprite, with the panel's two flags.
+/// </summary>
 public class Title
 {
-    public Title(bool unknown1, string spriteName, bool unknown2) { }
+    public bool IsNormal;
+    public string SpriteName;
+    public bool IsResult;
+
+    public Title(bool isNormal, string spriteName, bool isResult)
+    {
+        IsNormal = isNormal;
+        SpriteName = spriteName;
+        IsResult = isResult;
+    }
 }

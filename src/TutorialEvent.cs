@@ -1,12 +1,10 @@
-// SKELETON (generated; replace with the real implementation)
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using Emitter;
+/// <summary>
+/// One tutorial step: whether its button press skips the press animation, and which input it blocks.
+/// </summary>
 public class TutorialEvent
 {
-    public bool mClickWithoutUI;
-    public TutorialEvent.InputBlock mInputBlockFlag;
-    public enum InputBlock { ExceptSuperMan }
+	public enum InputBlock { None, ExceptSuperMan }
+
+	public bool mClickWithoutUI;
+	public InputBlock mInputBlockFlag;
 }

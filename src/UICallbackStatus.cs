@@ -1,7 +1,6 @@
-// SKELETON (generated; replace with the real implementation)
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using Emitter;
-public enum UICallbackStatus { HIDE, SHOW, SWITCH }
+public enum UICallbackStatus
+{
+    SWITCH,
+    SHOW,
+    HIDE
+}

@@ -1,10 +1,16 @@
-// SKELETON (generated; replace with the real implementation)
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using Emitter;
+/// <summary>
+/// Message from a panel to Lobby.UIInvoke: the UI id, what to do with it and an optional parameter.
+/// </summary>
 public class UIParams
 {
-    public UIParams(int id, UICallbackStatus status, object param) { }
+    public int Id;
+    public UICallbackStatus Status;
+    public object Param;
+
+    public UIParams(int id, UICallbackStatus status, object param)
+    {
+        Id = id;
+        Status = status;
+        Param = param;
+    }
 }

@@ -1,10 +1,9 @@
-// SKELETON (generated; replace with the real implementation)
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using Emitter;
+/// <summary>
+/// An item a stage's enemies may drop: item id and drop chance (0..1).
+/// </summary>
 public class WaveItemInfo
 {
-    public int stageID;
+	public int stageID;
+	public int ItemId;
+	public float Rate;
 }
