@@ -1,13 +1,25 @@
-// SKELETON (generated; replace with the real implementation)
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using Emitter;
+/// <summary>
+/// An ability that is cast and stopped, and grows stronger by level (from 1).
+/// </summary>
 public class Ability : BasicAbility
 {
-    public virtual void Cast() { }
-    public int Level { get; set; }
-    public void SetLevel(int level) { }
-    public virtual void Stop() { }
+	private int mLevel = 1;
+
+	public int Level
+	{
+		get { return mLevel; }
+	}
+
+	public void SetLevel(int level)
+	{
+		mLevel = level;
+	}
+
+	public virtual void Cast()
+	{
+	}
+
+	public virtual void Stop()
+	{
+	}
 }

@@ -1,12 +1,18 @@
-// SKELETON (generated; replace with the real implementation)
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using Emitter;
+/// <summary>
+/// Registers a kind of actor's behaviours in its FSM.
+/// </summary>
 public class ActorBehaivorProvider
 {
-    protected ActorBehaivorProvider() { }
-    public virtual bool InitializeFSM(ActorBehaviorFSM fsm) { return default(bool); }
-    public virtual void Reset() { }
+	protected ActorBehaivorProvider()
+	{
+	}
+
+	public virtual bool InitializeFSM(ActorBehaviorFSM fsm)
+	{
+		return false;
+	}
+
+	public virtual void Reset()
+	{
+	}
 }

@@ -1,13 +1,31 @@
-// SKELETON (generated; replace with the real implementation)
-using System;
-using System.Collections;
 using System.Collections.Generic;
-using UnityEngine;
-using Emitter;
+
+/// <summary>
+/// A flying actor: enemies, bosses and the boss warning banner.
+/// </summary>
 public class Aircraft : Actor
 {
-    public Aircraft() { }
-    public Dictionary<string, object> value;
-    public enum States { FSM_ATTACK, FSM_DIE, FSM_IDLE, FSM_MOVE, FSM_MOVE2, FSM_MOVE_ATTACK, FSM_SPAWN, FSM_TRANSFORM }
-    public enum Tiers { Boss }
+	// Boss FSM ids, one space with Actor.Behaviors and BasicBossBehaviors.BasicBossBehaviorSwitchs.
+	// Boss_90019 turns its cabin in every state from FSM_MOVE on.
+	public enum States
+	{
+		FSM_IDLE = 0,
+		FSM_SPAWN = 1,
+		FSM_TRANSFORM = 2,
+		FSM_MOVE = 3,
+		FSM_MOVE2 = 4,
+		FSM_ATTACK = 5,
+		FSM_MOVE_ATTACK = 6,
+		FSM_DIE = 7
+	}
+
+	public enum Tiers
+	{
+		Normal,
+		Elite,
+		Boss
+	}
+
+	// Named flags; "PopLocking" lets only the death switch through (set once a boss is dying).
+	public Dictionary<string, object> value = new Dictionary<string, object>();
 }

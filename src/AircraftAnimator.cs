@@ -1,10 +1,6 @@
-// SKELETON (generated; replace with the real implementation)
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using Emitter;
+/// <summary>
+/// Animator of the hero and plain aircraft (the skeleton starts the clip its view names).
+/// </summary>
 public class AircraftAnimator : ActorAnimator
 {
-    public AircraftAnimator() { }
 }

@@ -1,11 +1,16 @@
-// SKELETON (generated; replace with the real implementation)
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using Emitter;
+/// <summary>
+/// Something an actor does over time, ticked by its owner every frame.
+/// </summary>
 public class BasicAbility
 {
-    public virtual void OnGameUpdate(float dt) { }
-    public void SetForce(Actor.ForceType force) { }
+	protected Actor.ForceType mForce;
+
+	public void SetForce(Actor.ForceType force)
+	{
+		mForce = force;
+	}
+
+	public virtual void OnGameUpdate(float dt)
+	{
+	}
 }

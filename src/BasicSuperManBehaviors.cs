@@ -118,8 +118,8 @@ public class BasicSuperManBehaviors : ActorBehaivorProvider
 		{
 			float num2 = Vector3.Distance(superman.transform.position, superStayPoint);
 			// Idle (0) is reached only once the hero is within 0.15 of the stay point and the zoom
-			// has reached its target.
-			if (num2 <= 0.15f && Camera.main.camera.orthographicSize >= orthographicSize)
+			// is within 0.01 of its target (the Lerp below never quite arrives).
+			if (num2 <= 0.15f && Camera.main.camera.orthographicSize >= orthographicSize - 0.01f)
 			{
 				SMback = false;
 				return 0;

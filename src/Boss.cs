@@ -525,8 +525,9 @@ public class Boss : Aircraft
         mExplodeSchedules.Add(es);
     }
     /// <summary>
-    /// Counts down the queued explosions and triggers the big blast once the queue drains; with the
-    /// queue already empty it spawns two random small blasts every frame.
+    /// Counts down the queued explosions, setting each off at its delay, and triggers the big blast
+    /// once the queue drains; with the queue already empty it spawns two random small blasts every
+    /// frame.
     /// </summary>
     public void UpdateExplodeEffect(float dt)
     {
@@ -538,6 +539,7 @@ public class Boss : Aircraft
                 es.DelayTime -= dt;
                 if (es.DelayTime <= 0)
                 {
+                    CreateLittleBangEffect(es.Name, es.Position, es.PlayAudio);
                     mExplodeSchedules.RemoveAt(i);
                     if (mExplodeSchedules.Count == 0)
                     {

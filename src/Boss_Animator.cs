@@ -1,10 +1,13 @@
-// SKELETON (generated; replace with the real implementation)
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using Emitter;
+/// <summary>
+/// Animation state ids of BossAnimator. Walk shares Idle's number, so the walk plays "Idle_n".
+/// </summary>
 public class Boss_Animator
 {
-    public enum AniType { Attack, Boss_Die, Boss_Idle, Boss_Walk }
+	public enum AniType
+	{
+		Boss_Idle = 0,
+		Boss_Walk = 0,
+		Boss_Die = 1,
+		Attack = 3
+	}
 }

@@ -1,10 +1,9 @@
-// SKELETON (generated; replace with the real implementation)
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using Emitter;
+/// <summary>
+/// A timed effect on an actor, ticked by its owner every frame.
+/// </summary>
 public class Buff
 {
-    public virtual void OnGameUpdate(float dt) { }
+	public virtual void OnGameUpdate(float dt)
+	{
+	}
 }

@@ -1,10 +1,10 @@
-// SKELETON (generated; replace with the real implementation)
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using Emitter;
-public partial class FX : MonoBehaviour
+/// <summary>
+/// The FX shader (the other half of FX.cs): alpha, distortion, speed and liquid properties.
+/// </summary>
+public partial class FX
 {
-    private string ShaderName() { return default(string); }
+	private string ShaderName()
+	{
+		return "KX/FX_Distortion";
+	}
 }

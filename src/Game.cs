@@ -45,6 +45,7 @@ public class Game : MonoBehaviour
 	private GameState.States mState = GameState.States.Loading;
 	private float mPaySettleEnd = -1;
 	private bool mCountingDown;
+	private long mStartUnix = (long)(DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalSeconds;
 
 	public static Game Singleton
 	{
@@ -155,6 +156,13 @@ public class Game : MonoBehaviour
 	/// </summary>
 	public bool RMBPay(int productId, Action<int, BigGiftBag> callback)
 	{
+		// A free gift has nothing to pay: it is granted without an order.
+		BigGiftBag bag = BigGiftBag.GetGiftByProductId(productId);
+		if (bag != null && bag.IsFree)
+		{
+			callback(0, bag);
+			return true;
+		}
 		if (Time.time < mPaySettleEnd)
 		{
 			return false;
@@ -162,7 +170,7 @@ public class Game : MonoBehaviour
 		mPaySettleEnd = Time.time + PaySettleTime;
 		PaySDK.Pay(productId, delegate(bool paid)
 		{
-			callback(paid ? 0 : 1, BigGiftBag.GetGiftByProductId(productId));
+			callback(paid ? 0 : 1, bag);
 		});
 		return true;
 	}
@@ -205,9 +213,10 @@ public class Game : MonoBehaviour
 		}
 	}
 
-	private static long UnixNow()
+	// The clock at start plus the game's time since.
+	private long UnixNow()
 	{
-		return (long)(DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalSeconds;
+		return mStartUnix + (long)Time.time;
 	}
 
 	public void SetSpriteName(UISprite sprite, string spriteName)

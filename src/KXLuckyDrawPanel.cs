@@ -82,8 +82,9 @@ public class KXLuckyDrawPanel : KXPanel
         }
         else
         {
+            // Without server time the device clock starts the countdown.
             PlayerPrefs.SetInt("lucky_draw_one", 1);
-            PlayerPrefs.SetString("lucky_draw_one_freetime", GameData.Singleton.STime.time.ToString());
+            PlayerPrefs.SetString("lucky_draw_one_freetime", ((long)(DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalSeconds).ToString());
         }
     }
 

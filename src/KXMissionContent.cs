@@ -88,6 +88,8 @@ public class KXMissionContent : KXUI
 	void TakenCallback (KXMissionItem mi)
 	{
 		int cnt = Grid.transform.childCount;
+		// Read before UpdateData rebinds the row to the next mission of its chain.
+		MissionModel taken = mi.MissionModel;
 		
 		for (int i = 0; i < cnt; i ++) {
 			GameObject obj = Grid.transform.GetChild (i).gameObject;
@@ -117,7 +119,7 @@ public class KXMissionContent : KXUI
 					if (mKXMissionPanel != null) {
 						mKXMissionPanel.UpdateNotification ();
 					}
-					mKXMissionPanel.ShowToast ("[ffffff]" + mi.MissionModel.BonusItem + "[ffff00]*" + mi.MissionModel.Qty);
+					mKXMissionPanel.ShowToast ("[ffffff]" + taken.BonusItem + "[ffff00]*" + taken.Qty);
 				}
 				
 				break;

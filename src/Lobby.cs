@@ -65,12 +65,13 @@ public class Lobby : MonoBehaviour
     }
 
     /// <summary>
-    /// One frame after start, so every panel has run its UIStart: the lottery cards after a won battle,
-    /// else the main panel.
+    /// One frame after start, so every panel has run its UIStart: the top bar, then the lottery cards after a
+    /// won battle, else the main panel.
     /// </summary>
     private IEnumerator Enter()
     {
         yield return null;
+        RefreshPlayerProperty();
         UIInvoke(new UIParams(Game.Singleton.LastBattleWon ? 18 : 1, UICallbackStatus.SWITCH, null));
     }
 

@@ -1,11 +1,19 @@
-// SKELETON (generated; replace with the real implementation)
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
-using Emitter;
+
+/// <summary>
+/// The pointer: the left mouse button or the first touch.
+/// </summary>
 public class RawInput
 {
-    public static bool IsPressed() { return default(bool); }
-    public static bool IsPressing() { return default(bool); }
+	// True on the frame the pointer goes down.
+	public static bool IsPressed()
+	{
+		return Input.GetMouseButtonDown(0) || (Input.touchCount > 0 && Input.touches[0].phase == TouchPhase.Began);
+	}
+
+	// True while the pointer is down.
+	public static bool IsPressing()
+	{
+		return Input.GetMouseButton(0) || Input.touchCount > 0;
+	}
 }

@@ -1,10 +1,20 @@
-// SKELETON (generated; replace with the real implementation)
 using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using Emitter;
+
+/// <summary>
+/// A float kept masked in memory, so a memory scanner does not find the plain value.
+/// </summary>
 public class SecureFloat
 {
-    public void Reset(float value) { }
+	private int mMask = UnityEngine.Random.Range(1, int.MaxValue);
+	private int mBits;
+
+	public float Value
+	{
+		get { return BitConverter.ToSingle(BitConverter.GetBytes(mBits ^ mMask), 0); }
+	}
+
+	public void Reset(float value)
+	{
+		mBits = BitConverter.ToInt32(BitConverter.GetBytes(value), 0) ^ mMask;
+	}
 }

@@ -1,10 +1,8 @@
-// SKELETON (generated; replace with the real implementation)
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using Emitter;
+/// <summary>
+/// A boss's escorts: the enemy id (0 = none) and the seconds between two escorts.
+/// </summary>
 public class TimingSpawnAircraftSchedule
 {
-    public int Enemy1SpawnId;
+	public int Enemy1SpawnId;
+	public float SpawnInterval = 10f;
 }

@@ -53,9 +53,12 @@ public class UIProgressBar : MonoBehaviour
     public float value { get { return mValue; } set { mValue = Mathf.Clamp(value, 0f, 1f); } }
 }
 
+// Setting value also shows it on label.
 public class UIInput : MonoBehaviour
 {
-    public string value = "";
+    public UILabel label;
+    [SerializeField] private string mValue = "";
+    public string value { get { return mValue; } set { mValue = value; if (label != null) label.text = value; } }
 }
 
 public class UIToggle : MonoBehaviour
