@@ -19,7 +19,15 @@ public class GameFixture : IDisposable
         GameServer.Start(url);
         new GameObject("Game").AddComponent<Game>();
         Host.Run(2);
+        BootLog = Play.Log();
+        BootMain = new string[] { Application.loadedLevelName, Play.Find("Lobby/Main").transform.localPosition.x.ToString(),
+            Play.Text("Lobby/Main/Level"), Play.Text("Lobby/Main/Hp"), Play.Text("Lobby/Main/Attack"),
+            Play.Text("Lobby/Main/Def"), Play.Text("Lobby/Main/Skill/Name") };
     }
+
+    /// <summary>What the boot logged, and the level, main panel x and summary labels right after it.</summary>
+    public static string BootLog;
+    public static string[] BootMain;
 
     public void Dispose()
     {
@@ -58,8 +66,32 @@ public static class Play
         return Find(path).GetComponent<UISprite>().spriteName;
     }
 
-    public static string Toasts()
+    /// <summary>The log lines since the last call, as one text.</summary>
+    public static string Log()
     {
         return string.Join("\n", Host.TakeLog());
+    }
+
+    /// <summary>A new player (plus the given save keys and values) back in a freshly loaded lobby.</summary>
+    public static void NewGame(params object[] save)
+    {
+        PlayerPrefs.DeleteAll();
+        for (int i = 0; i + 1 < save.Length; i += 2)
+        {
+            if (save[i + 1] is int)
+            {
+                PlayerPrefs.SetInt((string)save[i], (int)save[i + 1]);
+            }
+            else
+            {
+                PlayerPrefs.SetString((string)save[i], save[i + 1].ToString());
+            }
+        }
+        GameData.Singleton.Load();
+        Game.Singleton.LastBattleWon = false;
+        GameScene.Singleton.SetGameTimeScale(1f);
+        Application.LoadLevel("Lobby");
+        Host.Run(1);
+        Host.TakeLog();
     }
 }
