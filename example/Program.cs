@@ -64,6 +64,7 @@ public static class Program
                     Console.WriteLine(l);
                 }
                 break;
+            case "controls": Controls.Run(); break;
             case "":
                 break;
             default:
@@ -119,6 +120,20 @@ public static class Program
         if (bar != null)
         {
             sb.AppendFormat(Inv, " value={0:0.###}", bar.value);
+        }
+        Actor actor = go.GetComponent<Actor>();
+        if (actor != null)
+        {
+            sb.AppendFormat(Inv, " hp={0:0.#}/{1:0.#}", actor.HP, actor.MaxHP);
+        }
+        if (actor is Boss)
+        {
+            sb.Append(" phase=").Append(((Boss)actor).attackState);
+        }
+        UIPanel panel = go.GetComponent<UIPanel>();
+        if (panel != null)
+        {
+            sb.AppendFormat(Inv, " clip=({0:0.#},{1:0.#})", panel.clipOffset.x, panel.clipOffset.y);
         }
         Console.WriteLine(sb.ToString());
         for (int i = 0; go.activeSelf && i < t.childCount; i++)

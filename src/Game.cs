@@ -177,13 +177,13 @@ public class Game : MonoBehaviour
 
 	public void StartCountDownExtremeTime()
 	{
-		if (mCountingDown)
-		{
-			return;
-		}
 		if (string.IsNullOrEmpty(PlayerPrefs.GetString(ExtremeEndKey)))
 		{
 			PlayerPrefs.SetString(ExtremeEndKey, (UnixNow() + 7200).ToString());
+		}
+		if (mCountingDown)
+		{
+			return;
 		}
 		mCountingDown = true;
 		InvokeRepeating("ExtremeTick", 0f, 1f);

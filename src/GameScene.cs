@@ -143,6 +143,17 @@ public class GameScene : MonoBehaviour
 			AssetsManager.RestType2PathName(AssetsManager.ResType.SuperMan), AssetsManager.ResType.SuperMan, true);
 		hero.transform.position = new Vector3(0, 0, -8);
 		mSuperMan = hero.GetComponent<SuperMan>();
+		// The fighter's pets fly with the hero; its Transform takes them to their points.
+		PetModel[] pets = { GameData.Singleton.CurrentGang.LeftPetM, GameData.Singleton.CurrentGang.RightPetM };
+		for (int i = 0; i < pets.Length; i++)
+		{
+			GameObject pet = pets[i] == null ? null : AssetsManager.Singleton.LoadObjectFromPath("Pet_" + pets[i].Id, "Prefabs/SuperMan", true);
+			if (pet != null)
+			{
+				pet.transform.position = hero.transform.position;
+				mSuperMan.Pet.Add(pet.GetComponent<Actor>());
+			}
+		}
 		Actors.Add(mSuperMan);
 		mSuperMan.OnGameInitialize();
 		mSuperMan.OnGameStart();

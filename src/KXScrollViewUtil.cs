@@ -204,9 +204,7 @@ public class KXScrollViewUtil : KXUI
 
     public void Remove(int position)
     {
-        // Destroy takes effect at end of frame, so the child count read by Reset may still include
-        // the removed item.
-        GameObject.Destroy(mUIWrapContent.transform.GetChild(position).gameObject);
+        GameObject.DestroyImmediate(mUIWrapContent.transform.GetChild(position).gameObject);
         Reset(0);
     }
 

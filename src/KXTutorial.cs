@@ -21,10 +21,8 @@ public class KXTutorial
 		}
 	}
 
-	public TutorialEvent CurEvent
-	{
-		get { return null; }
-	}
+	// Null while no step runs; set only by callers that stage a step.
+	public TutorialEvent CurEvent { get; set; }
 
 	public bool HasEvent
 	{
