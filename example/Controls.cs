@@ -212,28 +212,20 @@ public static class Controls
         Host.Run(0.5f);
         Console.WriteLine(", after Hide and 0.5 s more: " + bub.Frames);
 
-        Console.Write("FX (Alpha 0.3):");
-        foreach (Type k in new Type[] { typeof(UISprite), typeof(UnityEngine.UI.Image), typeof(Renderer) })
-        {
-            GameObject g = Make("FX", null);
-            g.AddComponent(k);
-            FX fx = g.AddComponent<FX>();
-            fx.Alpha = 0.3f;
-            Host.Frame(1f / 30);
-            Material m = fx.material;
-            Console.Write("\n  on " + k.Name + ": " + m.shader.name + " _Alpha " + F(m.GetFloat("_Alpha")) + " TurnToLiquid " + F(m.GetFloat("TurnToLiquid")));
-            if (k == typeof(UISprite))
-            {
-                Material shared = new Material(Shader.Find("Sprites/Default"));
-                fx.SharedMaterial = shared;
-                Host.Frame(1f / 30);
-                Console.Write("; SharedMaterial given: in use " + (fx.material == shared) + ", shader " + shared.shader.name);
-                fx.SharedMaterial = null;
-                Host.Frame(1f / 30);
-                Console.Write("; cleared: a fresh one " + (fx.material != shared && fx.material != m));
-            }
-        }
-        Console.WriteLine();
+        GameObject x = Make("FX", null);
+        x.AddComponent<UISprite>();
+        FX fx = x.AddComponent<FX>();
+        fx.Alpha = 0.3f;
+        Host.Frame(1f / 30);
+        Material m = fx.material;
+        Console.Write("FX (Alpha 0.3) on a sprite: " + m.shader.name + " _Alpha " + F(m.GetFloat("_Alpha")) + " TurnToLiquid " + F(m.GetFloat("TurnToLiquid")));
+        Material shared = new Material(Shader.Find("Sprites/Default"));
+        fx.SharedMaterial = shared;
+        Host.Frame(1f / 30);
+        Console.Write("\n  SharedMaterial given: in use " + (fx.material == shared) + ", shader " + shared.shader.name);
+        fx.SharedMaterial = null;
+        Host.Frame(1f / 30);
+        Console.WriteLine("; cleared: a fresh one " + (fx.material != shared && fx.material != m));
 
         foreach (GameObject g in sMade)
         {

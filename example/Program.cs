@@ -64,7 +64,9 @@ public static class Program
                     Console.WriteLine(l);
                 }
                 break;
-            case "controls": Controls.Run(); break;
+            case "controls":
+                Controls.Run();
+                break;
             case "":
                 break;
             default:

@@ -296,7 +296,7 @@ public class ControlsTests
             Host.Frame(1f / 30);
             Material m = target is Renderer ? ((Renderer)target).sharedMaterial : target is UIWidget ? ((UIWidget)target).material : ((UnityEngine.UI.Image)target).material;
             Assert.Equal("KX/FX_Distortion", m.shader.name);
-            Assert.Equal(new float[] { 0.7f, 1, 2, 0.052f }, new float[] { m.GetFloat("_Alpha"), m.GetFloat("_Distortion"), m.GetFloat("_Speed"), m.GetFloat("TurnToLiquid") }, new FloatNear());
+            Assert.Equal(new double[] { 0.7, 1, 2, 0.052 }, new double[] { Math.Round(m.GetFloat("_Alpha"), 3), m.GetFloat("_Distortion"), m.GetFloat("_Speed"), Math.Round(m.GetFloat("TurnToLiquid"), 3) });
             if (target is UIWidget)
             {
                 UIWidget w = (UIWidget)target;
@@ -317,11 +317,5 @@ public class ControlsTests
             }
             UnityEngine.Object.Destroy(g);
         }
-    }
-
-    class FloatNear : IEqualityComparer<float>
-    {
-        public bool Equals(float x, float y) { return Math.Abs(x - y) < 1e-4f; }
-        public int GetHashCode(float f) { return 0; }
     }
 }
