@@ -201,7 +201,7 @@ public class Game : MonoBehaviour
 		string text = null;
 		if (left > 0)
 		{
-			text = string.Format("{0:00}:{1:00}:{2:00}", left / 3600, left / 60 % 60, left % 60);
+			text = DateUtil.TransTimeSecondIntToString((int)left);
 		}
 		else
 		{
