@@ -1,5 +1,7 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
+using CsvHelper;
 using UnityEngine;
 
 /// <summary>
@@ -14,7 +16,7 @@ public class EndlessManager
 	// Crews by round * 100 + wave, as in the table and as shuffled for the current round.
 	private Dictionary<int, List<NewCrewSchedule>> mCrews;
 	private Dictionary<int, List<NewCrewSchedule>> mShuffled = new Dictionary<int, List<NewCrewSchedule>>();
-	private List<string[]> mEnemyRows;
+	private ArrayList mEnemyRows;
 	private Dictionary<int, BonusGemSchedule> mFormations;
 
 	public static EndlessManager Singleton
@@ -29,26 +31,26 @@ public class EndlessManager
 			return;
 		}
 		mRoundDiffs = new List<EndlessCF>();
-		foreach (string[] r in ReadTable("Endless-Round"))
+		foreach (CsvRow r in CsvMgr.GetInstance().Load("Endless-Round.csv", r => r))
 		{
 			EndlessCF cf = new EndlessCF();
-			cf.DiffLevel = int.Parse(r[1]);
-			cf.SuggestCF = float.Parse(r[2]);
+			cf.DiffLevel = r.Int("DiffLevel");
+			cf.SuggestCF = r.Float("SuggestCF");
 			mRoundDiffs.Add(cf);
 		}
 		mCrews = new Dictionary<int, List<NewCrewSchedule>>();
-		foreach (string[] r in ReadTable("Endless-Crew"))
+		foreach (CsvRow r in CsvMgr.GetInstance().Load("Endless-Crew.csv", r => r))
 		{
-			int round = int.Parse(r[0]);
-			int key = round * 100 + int.Parse(r[1]);
+			int round = r.Int("Round");
+			int key = round * 100 + r.Int("Wave");
 			NewCrewSchedule ncs = new NewCrewSchedule();
-			ncs.Tier = (Aircraft.Tiers)Enum.Parse(typeof(Aircraft.Tiers), r[3]);
-			ncs.PathName = r[4];
-			ncs.SpawnPoint = int.Parse(r[5]);
-			ncs.Speed = float.Parse(r[6]);
-			ncs.CrewQty = int.Parse(r[7]);
-			ncs.OffsetZ = float.Parse(r[8]);
-			ncs.Formation = int.Parse(r[9]);
+			ncs.Tier = (Aircraft.Tiers)Enum.Parse(typeof(Aircraft.Tiers), r.Str("Tier"));
+			ncs.PathName = r.Str("PathName");
+			ncs.SpawnPoint = r.Int("SpawnPoint");
+			ncs.Speed = r.Float("Speed");
+			ncs.CrewQty = r.Int("CrewQty");
+			ncs.OffsetZ = r.Float("OffsetZ");
+			ncs.Formation = r.Int("Formation");
 			if (!mCrews.ContainsKey(key))
 			{
 				mCrews[key] = new List<NewCrewSchedule>();
@@ -56,7 +58,7 @@ public class EndlessManager
 			mCrews[key].Add(ncs);
 			mRoundCount = Mathf.Max(mRoundCount, round);
 		}
-		mEnemyRows = ReadTable("Endless-Enemy");
+		mEnemyRows = CsvMgr.GetInstance().Load("Endless-Enemy.csv", r => r);
 	}
 
 	public void PreloadLoadBonusGemSetup()
@@ -66,15 +68,15 @@ public class EndlessManager
 			return;
 		}
 		mFormations = new Dictionary<int, BonusGemSchedule>();
-		foreach (string[] r in ReadTable("Endless-Formation"))
+		foreach (CsvRow r in CsvMgr.GetInstance().Load("Endless-Formation.csv", r => r))
 		{
-			int id = int.Parse(r[0]);
+			int id = r.Int("Formation");
 			if (!mFormations.ContainsKey(id))
 			{
 				mFormations[id] = new BonusGemSchedule();
 			}
 			BonusGemCell cell = new BonusGemCell();
-			cell.mPos = new Vector3(float.Parse(r[1]), float.Parse(r[2]), 0);
+			cell.mPos = new Vector3(r.Float("X"), r.Float("Y"), 0);
 			mFormations[id].mGemCells.Add(cell);
 		}
 	}
@@ -132,13 +134,13 @@ public class EndlessManager
 	public EnemyIdSchedule GetEnemyID(Aircraft.Tiers tier, int round)
 	{
 		EnemyIdSchedule res = null;
-		foreach (string[] r in mEnemyRows)
+		foreach (CsvRow r in mEnemyRows)
 		{
-			if (r[0] == tier.ToString() && (res == null || int.Parse(r[1]) <= round))
+			if (r.Str("Tier") == tier.ToString() && (res == null || r.Int("Round") <= round))
 			{
 				res = new EnemyIdSchedule();
-				res.Id = int.Parse(r[2]);
-				res.DiffParam = int.Parse(r[3]);
+				res.Id = r.Int("Id");
+				res.DiffParam = r.Int("DiffParam");
 			}
 		}
 		return res;
@@ -154,19 +156,4 @@ public class EndlessManager
 		return (round - 1) % mRoundCount + 1;
 	}
 
-	private static List<string[]> ReadTable(string name)
-	{
-		List<string[]> rows = new List<string[]>();
-		TextAsset t = Resources.Load("Data/" + name) as TextAsset;
-		string[] lines = t.text.Split('\n');
-		for (int i = 1; i < lines.Length; i++)
-		{
-			string line = lines[i].Trim();
-			if (line.Length > 0)
-			{
-				rows.Add(line.Split(','));
-			}
-		}
-		return rows;
-	}
 }
