@@ -48,6 +48,7 @@ public class KXArmorUpgradePanel : KXPanel
 	
 	private Exp CurrentExp;
 	private GameObject CurrentExpGo;
+	private Exp mChosenExp;
 	private ArrayList ExpRequirementList;
 	private int mMove;
 	
@@ -240,7 +241,8 @@ public class KXArmorUpgradePanel : KXPanel
 	private void RefreshExpSelect ()
 	{
 		// The checks run small, medium, large, and each hit overwrites CurrentExp, so the largest
-		// card in stock ends up selected. If all are zero, CurrentExp keeps its previous value.
+		// card in stock is picked unless the chosen card is still in stock (below). If all are
+		// zero, CurrentExp keeps its previous value.
 		if (ExpList [0].Qty > 0) {
 			// ExpList index 0 (SMALL) is shown on ExpCard3 and index 2 (LARGE) on ExpCard1.
 			ExpCard3.SetActive (true);
@@ -268,6 +270,14 @@ public class KXArmorUpgradePanel : KXPanel
 			CurrentExpGo = ExpCard1;
 		} else {
 			ExpCard1.SetActive (false);
+		}
+
+		// A chosen card stays current until it runs out; then the pick above stands.
+		if (mChosenExp != null && mChosenExp.Qty > 0) {
+			CurrentExp = mChosenExp;
+			CurrentExpGo = new GameObject[] { ExpCard3, ExpCard2, ExpCard1 } [ExpList.IndexOf (mChosenExp)];
+		} else {
+			mChosenExp = null;
 		}
 	}
 
@@ -640,6 +650,7 @@ public class KXArmorUpgradePanel : KXPanel
 		}else{
 			Exp exp = o as Exp;
 			mLobby.ShowToast ("选择"+exp.Name);
+			mChosenExp = exp;
 			RefreshExpSelect();
 			mLobby.DismissDialog();
 		}

@@ -2,12 +2,14 @@ using UnityEngine;
 
 /// <summary>
 /// Skill upgrade dialog content: the fighter's skill and the upgrade price; the upgrade button calls KXUIdelegate.
+/// At max level only the level shows: no price, no upgrade button.
 /// </summary>
 public class KXDialogItemUpgradeSkill : KXUI
 {
     public UILabel SkillName;
     public UILabel SkillLevel;
     public UILabel Price;
+    public GameObject UpgradeGo;
 
     private Gang mGang;
 
@@ -17,6 +19,8 @@ public class KXDialogItemUpgradeSkill : KXUI
         SkillName.text = gang.SkillM.Name;
         SkillLevel.text = "等级 " + gang.SkillM.Level + "/" + gang.SkillM.MaxLevel;
         Price.text = KXMaterial.GetName(gang.UpgradeSkillUnit) + " " + gang.UpgradeSkillPrice;
+        SetGOActive(Price.gameObject, gang.SkillM.Level < gang.SkillM.MaxLevel);
+        SetGOActive(UpgradeGo, gang.SkillM.Level < gang.SkillM.MaxLevel);
     }
 
     public void Upgrade()

@@ -303,7 +303,7 @@ public class KXGiftPackagePanel : KXPanel
 					StageInfo currentStage = GameData.Singleton.CurrentStage;
 					if (currentStage != null)
 					{
-						StageDifficulty sDifficulty = currentStage.SDifficulty;
+						StageDifficulty sDifficulty = GameScene.Singleton.GameMode.GetSDifficulty();
 						// Coin reward by difficulty: EASY 100, NORMAL 200, HARD 500, and 500 for
 						// any other difficulty.
 						int increaseGoodsNum = 500;
@@ -337,7 +337,7 @@ public class KXGiftPackagePanel : KXPanel
 					StageInfo currentStage2 = GameData.Singleton.CurrentStage;
 					if (currentStage2 != null)
 					{
-						StageDifficulty sDifficulty2 = currentStage2.SDifficulty;
+						StageDifficulty sDifficulty2 = GameScene.Singleton.GameMode.GetSDifficulty();
 						// Experience card id follows difficulty: 30301 EASY, 30302 NORMAL, 30303
 						// HARD; other difficulties keep 30301 with the previous success text.
 						int goodid = 30301;

@@ -164,6 +164,12 @@ public class BossTests
         string log = Play.Log();
         Assert.Contains("kill Boss_Prefab_90001, combo 1", log);
         Assert.Contains("battle won", log);
+        // the free gifts follow the HARD boss, as their art does
+        Play.Click("Battle/UIRoot/Gift/BtnBuy", 1);
+        Play.Click("Battle/UIRoot/Gift/BtnBuy", 1);
+        log = Play.Log();
+        Assert.Contains("goods 10003 500 : 免费金币礼包", log);
+        Assert.Contains("goods 30303 1 : 免费升级礼包", log);
     }
 
     [Fact]

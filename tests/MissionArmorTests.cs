@@ -178,31 +178,34 @@ public class MissionArmorTests
         Assert.False(On("Lobby/Dialog"));
         Assert.Equal(0f, Play.Find("Lobby/LuckyDraw").transform.localPosition.x);
 
-        // Level 19 with 450 of 460: a small card reaches the max level 20, the upgrade buttons hide.
-        Play.NewGame("Gang_1001", "1,19,450,1,1,0,0", "Goods_30301", 2, "Goods_30302", 0, "Goods_30303", 0);
+        // Level 19 with 450 of 460: the chosen small card (not the large one) reaches the max level 20, the upgrade buttons hide.
+        Play.NewGame("Gang_1001", "1,19,450,1,1,0,0", "Goods_30301", 2, "Goods_30302", 0, "Goods_30303", 1);
         Play.Click("Lobby/Main/Hero", 1);
         Play.Click(A + "Cards");
-        Assert.True(On("Lobby/Dialog/Exp/Small/Mark"));
+        Assert.True(On("Lobby/Dialog/Exp/Large/Mark"));
         Play.Click("Lobby/Dialog/Exp/Small");
         Assert.Contains("Toast: 选择初级经验卡", Play.Log());
         Play.Click(A + "Upgrade/Btns/BtnUpgrade");
         Assert.Equal("20", Play.Text(A + "Level"));
         Assert.False(On(A + "Upgrade/Btns"));
         Assert.Equal("1", Play.Text(A + "Cards/Small/Num"));
+        Assert.True(On(A + "Cards/Large"));
     }
 
     [Fact]
     public void UpgradingTheSkill()
     {
-        Play.NewGame();
+        Play.NewGame("Gang_1001", "1,1,0,9,1,0,0");
         Play.Click("Lobby/Main/Hero", 1);
         Play.Click(A + "Skill");
-        Assert.Equal("等级 1/10", Play.Text("Lobby/Dialog/Skill/Level"));
+        Assert.Equal("等级 9/10", Play.Text("Lobby/Dialog/Skill/Level"));
         Assert.Equal("金币 500", Play.Text("Lobby/Dialog/Skill/Price"));
         Play.Click("Lobby/Dialog/Skill/BtnUpgrade");
         Assert.Contains("Toast: 必杀技升级成功。", Play.Log());
-        Assert.Equal("等级 2/10", Play.Text("Lobby/Dialog/Skill/Level"));
-        Assert.Equal("等级 2", Play.Text(A + "Skill/Level"));
+        // max level: the level, no price and no upgrade button
+        Assert.Equal("等级 10/10", Play.Text("Lobby/Dialog/Skill/Level"));
+        Assert.False(On("Lobby/Dialog/Skill/Price") || On("Lobby/Dialog/Skill/BtnUpgrade"));
+        Assert.Equal("等级 10", Play.Text(A + "Skill/Level"));
         Assert.Equal(4500, PlayerInfo.Singleton.TotalGold);
 
         Play.NewGame("Gold", 100);
