@@ -140,6 +140,8 @@ public class BasicBossBehaviors : ActorBehaivorProvider
 
 	public static void TransFormEnter(Actor ac, ActorBehavior last)
 	{
+		// The move state's order timer starts over with the new phase.
+		mRandomTime = 0;
 		ac.ActorAnimator_.SwitchAnimation((int)Boss_Animator.AniType.Boss_Idle);
 	}
 

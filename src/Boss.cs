@@ -367,10 +367,14 @@ public class Boss : Aircraft
             }
 
             // The lambda captures the per-iteration local es, so each timer removes its own
-            // schedule rather than the last one.
+            // schedule rather than the last one; a timer left from an earlier phase does nothing.
+            AttackState phase = mAttackState;
             Timer.Singleton.SetSchedule(delayTime, (Schedule schedule) =>
             {
-                EndRemove(es);
+                if (phase == mAttackState)
+                {
+                    EndRemove(es);
+                }
             });
         }
 
@@ -694,7 +698,7 @@ public class Boss : Aircraft
                 
                 List<OrderSchedule> oss = mPhasesSchedules[mPhase].OrderSchedules;
                 // mOrder already points past the order that was playing, so step back one,
-                // wrapping to the last order, to stop that order's abilities.
+                // wrapping to the last order, to end that order (abilities and emitters) here.
                 if (mOrder > 0)
                 {
                     mOrder--;
@@ -706,11 +710,7 @@ public class Boss : Aircraft
                 List<BossEmitterSchedule> iterateEss = oss[mOrder].EmitterSchedules;
                 for (int j = 0; j < iterateEss.Count; j++)
                 {
-                    BossEmitterSchedule bs = iterateEss[j];
-                    if (bs.Ability != null)
-                    {
-                        bs.Ability.Stop();
-                    }
+                    EndRemove(iterateEss[j]);
                 }
                 // Moving to the next attack state also selects the next phase list, so the config
                 // needs one more phase per bar break.
@@ -929,6 +929,11 @@ public class Boss : Aircraft
 
     public override void Destroy()
     {
+        // The life bar sits under the UI root, so it goes with its boss here.
+        if (mLifebar != null)
+        {
+            Destroy(mLifebar.gameObject);
+        }
         ItemsDropped();
         base.Destroy();
     }

@@ -9,6 +9,9 @@ using System.Collections.Generic;
 public class EndlessMode : GameMode
 {
     public float MaxWaveCount = 5.0f;
+    // The battle camera's size in endless (the hero's spawn zooms to it) and its place at rest.
+    private const float BattleViewSize = 10f;
+    private Vector3 mCameraRest;
 
 	public override GameMode.GameType GetGameType()
 	{
@@ -65,6 +68,7 @@ public class EndlessMode : GameMode
 	public override void LoadGame()
 	{
 		base.LoadGame();
+        mCameraRest = Camera.main.transform.position;
         
 		EndlessManager.Singleton.OnGameInitialized();
         EndlessManager.Singleton.PreloadLoadBonusGemSetup();
@@ -74,6 +78,13 @@ public class EndlessMode : GameMode
 	{
         EndlessManager.Singleton.Shuffle(GameScene.Singleton.CurrentRound);//shuffle
         GameScene.Singleton.PreloadStuff.Reset();
+        // A round is laid out against the camera at its battle size and at rest, not mid-zoom or
+        // mid-shake; the camera is put back afterwards.
+        Camera cam = Camera.main;
+        float size = cam.orthographicSize;
+        Vector3 pos = cam.transform.position;
+        cam.orthographicSize = BattleViewSize;
+        cam.transform.position = mCameraRest;
 		Game.Singleton.CalcViewSize();		
 		mAircraftGroup2Spawns.Clear();
 		mAircraftWave2Spawns.Clear();
@@ -111,6 +122,8 @@ public class EndlessMode : GameMode
 			wCount++;
 			curCrew++;
 		}
+        cam.orthographicSize = size;
+        cam.transform.position = pos;
 	}
 
     /// <summary>

@@ -279,7 +279,8 @@ public class GameScene : MonoBehaviour
 			Actor a = go.GetComponent<Actor>();
 			a.Towards2Target = g.mTowards2Target;
 			Actors.Add(a);
-			GameObject pathGo = AssetsManager.Singleton.LoadObjectFromPath(s.mPathName, "Prefabs/Paths", true);
+			// The warning banner holds its place under the UI root: it gets no path.
+			GameObject pathGo = a is BossWarning ? null : AssetsManager.Singleton.LoadObjectFromPath(s.mPathName, "Prefabs/Paths", true);
 			if (pathGo != null)
 			{
 				pathGo.transform.position = go.transform.position;

@@ -213,11 +213,12 @@ public class BattleTests
 		GameMode mode = GameScene.Singleton.GameMode;
 		// Round 1: formation 1 (five cells from 640x960, shifted to the top of the play area) and a crew
 		// without formation 1 unit further (its OffsetZ) open it at once, the boss tier ends it.
-		AssertInOrder("wave 1 at (-1.4, 0.0, 10.3)", "wave 1 at (-0.6, 0.0, 9.9)", "wave 1 at (0.2, 0.0, 9.5)",
-			"wave 1 at (0.9, 0.0, 9.9)", "wave 1 at (1.7, 0.0, 10.3)", "wave 2 at", "Enemy_Prefab_80002 wave 3",
-			"Enemy_Prefab_80002 wave 3", "Enemy_Prefab_80002 wave 3", "wave 4 at", "Boss_Prefab_90001 wave 5 at (0.0, 0.0, 11.5)",
-			"endless round 2", "wave 1 at", "wave 5", "endless round 3");
-		Assert.Contains("Enemy_Prefab_80001 wave 1 at (0.0, 0.0, 10.5)", mLog);
+		// Each round is laid out against the camera at size 10 and at rest (round 2 is built mid-shake).
+		AssertInOrder("wave 1 at (-1.5, 0.0, 10.8)", "wave 1 at (-0.7, 0.0, 10.4)", "wave 1 at (0.2, 0.0, 10.0)",
+			"wave 1 at (1.0, 0.0, 10.4)", "wave 1 at (1.8, 0.0, 10.8)", "wave 2 at", "Enemy_Prefab_80002 wave 3",
+			"Enemy_Prefab_80002 wave 3", "Enemy_Prefab_80002 wave 3", "wave 4 at", "Boss_Prefab_90001 wave 5 at (0.0, 0.0, 12.0)",
+			"endless round 2", "wave 1 at", "Boss_Prefab_90001 wave 5 at (0.0, 0.0, 12.0)", "endless round 3");
+		Assert.Contains("Enemy_Prefab_80001 wave 1 at (0.0, 0.0, 11.0)", mLog);
 		Assert.DoesNotContain("no prefab", mLog);
 		// Round 3: from its row, its wave 2 holds two crews (an elite and a formation of three)
 		// triggering 1 s and 2 s after the wave starts; the normal tier has turned to 80003.

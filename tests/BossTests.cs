@@ -55,6 +55,7 @@ public class BossTests
         // its 3 s clip at 1.5x speed: gone after 2 s, and the boss follows once it is gone
         Host.Run(1.9f);
         Assert.True(banner != null);
+        Assert.Equal(new Vector3(0, 75, 0), banner.transform.localPosition);
         Assert.Null(Host.Find("Boss_Prefab_90019"));
         Host.Run(0.2f);
         Assert.True(banner == null);
@@ -105,13 +106,18 @@ public class BossTests
     {
         Boss boss = Battle(1);
         SuperMan hero = GameScene.Singleton.mSuperMan;
-        SkeletonAnimation skeleton = boss.transform.Find("Body").GetComponent<SkeletonAnimation>();
+        Transform body = boss.transform.Find("Body");
+        SkeletonAnimation skeleton = body.GetComponent<SkeletonAnimation>();
         int told = -1;
         boss.mAttackStateArgs += delegate(Boss b, int index) { told = index; };
+        // the bar breaks 2 s into order 1, whose 3.5 s timers then come due during the phase change
+        Until(() => skeleton.AnimationName == "Attack_1", 2.1f);
+        Host.Run(2f);
         boss.OnHit(boss.HP);
         Assert.Equal(boss.MaxHP, boss.HP);
         Assert.Equal(Boss.AttackState.Attack2, boss.attackState);
         Assert.Equal(1, told);
+        Assert.Equal(0, Emitting(body));
         Host.Frame(F);
         Assert.Equal(2, boss.BehaviorFSM.CurrentBehavior);
         Assert.Equal(4, hero.BehaviorFSM.CurrentBehavior);
@@ -119,7 +125,9 @@ public class BossTests
         Assert.Equal(boss.MaxHP, boss.HP);
         Host.Run(1.9f);
         Assert.True(boss.Invincible);
-        // after 2 s: hittable again, the hero let go, and phase 2's first order plays
+        Assert.Equal(2, boss.BehaviorFSM.CurrentBehavior);
+        // after 2 s: hittable again, the hero let go, and phase 2's first order plays its whole window,
+        // max(2 s, clip 1.5 s) + 0.5 s
         Host.Run(0.2f);
         Assert.False(boss.Invincible);
         Assert.Equal("Attack_3", skeleton.AnimationName);
@@ -130,6 +138,11 @@ public class BossTests
         Host.Run(0.5f);
         Assert.Equal(SuperMan.AttackState.attack3, hero.attackState);
         Assert.Contains("item 20007 picked up, hero attack2\nitem 20007 picked up, hero attack3", Play.Log());
+        Host.Run(1.8f);
+        Assert.Equal(1, Emitting(body));
+        Assert.Equal(5, boss.BehaviorFSM.CurrentBehavior);
+        Host.Run(0.3f);
+        Assert.Equal(4, boss.BehaviorFSM.CurrentBehavior);
     }
 
     [Fact]
@@ -160,6 +173,7 @@ public class BossTests
         Assert.True(boss != null);
         Host.Run(0.3f);
         Assert.True(boss == null);
+        Assert.Null(Host.Find("Battle/UIRoot/Battle_LifeBar_Boss"));
         Assert.NotNull(Host.Find("Item_20007"));
         string log = Play.Log();
         Assert.Contains("kill Boss_Prefab_90001, combo 1", log);
@@ -224,5 +238,9 @@ public class BossTests
         hero.transform.position = cabin.position - new Vector3(5, 0, 0);
         Host.Frame(F);
         Assert.Equal(Quaternion.Angle(start, Quaternion.Lerp(start, target, 3 * F)), Quaternion.Angle(start, cabin.rotation), 1);
+        // the move state's order timer started over with phase 2, not from the 1.1 s moved in phase 1
+        Until(() => boss.BehaviorFSM.CurrentBehavior == 3, 3);
+        Host.Run(1.4f);
+        Assert.Equal(3, boss.BehaviorFSM.CurrentBehavior);
     }
 }
