@@ -85,7 +85,6 @@ public class Game : MonoBehaviour
 		{
 			ServerTime st = new ServerTime();
 			st.time = t;
-			st.DateTime = DateUtil.GetTime(t.ToString());
 			GameData.Singleton.STime = st;
 			KXDebug.Log("server time " + t);
 		}

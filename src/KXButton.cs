@@ -25,11 +25,11 @@ public class KXButton : KXUI
     /// <summary>
     /// 记录上一次运行时间
     /// </summary>
-    private float mLastClickTime;
+    private static float mLastClickTime;
     /// <summary>
     /// 记录上一次点击的按钮
     /// </summary>
-    private string  mLastClickBtnGoName = string.Empty;
+    private static string  mLastClickBtnGoName = string.Empty;
 
     /// <summary>
     /// 延迟响应时间 点击时间小于该设置值时候 不做点击回调处理

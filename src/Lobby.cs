@@ -33,6 +33,7 @@ public class Lobby : MonoBehaviour
     public KXDialog Dialog;
     public UILabel ToastLabel;
     public GameObject LoadingGo;
+    public UISprite BackgroundSprite;
 
     public int BackId { get; set; }
 
@@ -78,7 +79,8 @@ public class Lobby : MonoBehaviour
     /// <summary>
     /// SWITCH hides the panel in view and shows the one under the id; SHOW/HIDE show or hide the title (-2),
     /// the return button (-4) or a panel without changing the one in view. The gift panel (28) always opens
-    /// over the panel in view. An id with no panel is logged and changes nothing.
+    /// over the panel in view; a switched-to panel's background sprite name, when it has one, goes on the lobby's
+    /// background. An id with no panel is logged and changes nothing.
     /// </summary>
     public void UIInvoke(UIParams p)
     {
@@ -116,6 +118,11 @@ public class Lobby : MonoBehaviour
                 mCurrent.DoHide();
             }
             mCurrent = panel;
+            string background = panel.GetBackgroundSpriteName();
+            if (background != null)
+            {
+                BackgroundSprite.spriteName = background;
+            }
         }
         panel.SetParams(p.Param);
         panel.gameObject.SetActive(true);

@@ -44,6 +44,13 @@ public class ControlsTests
         Assert.Equal(0f, Play.Find("Lobby/Main/Options").transform.localPosition.y);
         Play.Click("Lobby/Main/BtnOption", 0.5f);
         Assert.Equal(360f, Play.Find("Lobby/Main/Options").transform.localPosition.y);
+        // The last accepted click is shared: another button 0.1 s after it is dropped, 0.3 s after it taken.
+        Play.Click("Lobby/Main/BtnVip", 0.1f);
+        Play.Click("Lobby/Main/BtnOption", 0.2f);
+        Assert.Equal(new float[] { 0, 360 }, new float[] { Play.Find("Lobby/Gift").transform.localPosition.x,
+            Play.Find("Lobby/Main/Options").transform.localPosition.y });
+        Play.Click("Lobby/Main/BtnOption");
+        Assert.Equal(0f, Play.Find("Lobby/Main/Options").transform.localPosition.y);
 
         int clicks = 0;
         GameObject b = Make("BtnT", null);

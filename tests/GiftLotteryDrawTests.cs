@@ -224,14 +224,17 @@ public class GiftLotteryDrawTests
         Play.NewGame("TutorialEvents", "180");
         Play.Click("Lobby/Main/BtnLuckyDraw");
         Assert.Equal("btn_DT1_free", Play.Sprite("Lobby/LuckyDraw/Step1/BtnOne"));
+        Assert.Equal("BG_LevelScreen", Play.Sprite("Lobby/Background"));
         Play.Click("Lobby/LuckyDraw/Step1/BtnOne", 0.1f);
         Assert.False(Active(Step3 + "Btns"));
-        Host.Run(0.5f); // the buttons come at 0.2 s and take clicks 0.25 s later
+        Host.Run(0.7f); // the buttons come at 0.2 s; named as the one clicked, they take clicks 0.5 s later
         Assert.True(Active(Step3 + "Btns") && Active(Step3 + "One"));
         Assert.Equal(1, Granted(Play.Log()));
         int diamonds = 120 + Diamonds("One/0");
         Assert.Equal(diamonds.ToString(), Play.Text("Lobby/Top/Diamond"));
-        Assert.Equal(GameData.Singleton.STime.time.ToString(), PlayerPrefs.GetString("lucky_draw_one_freetime"));
+        // saved: the server time of the draw, the boot's fetched time plus the real time since
+        long boot = long.Parse(GameFixture.BootLog.Split("server time ")[1].Split('\n')[0]);
+        Assert.InRange(long.Parse(PlayerPrefs.GetString("lucky_draw_one_freetime")) - boot, (long)Time.realtimeSinceStartup - 3, (long)Time.realtimeSinceStartup);
         Assert.StartsWith("05:59:", Play.Text(Step3 + "Btns/Hint/Time"));
         Assert.Equal("btn_DT1more_normal", Play.Sprite(Step3 + "Btns/BtnOne"));
 

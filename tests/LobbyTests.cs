@@ -31,6 +31,7 @@ public class LobbyTests
         Play.Click("Lobby/Menu/BtnMission");
         Assert.Equal(new float[] { 0, 2000, 2000 }, new float[] { X("Lobby/Mission"), X("Lobby/Main"), X("Lobby/Menu") });
         Assert.Equal("title_TaskList", Play.Sprite("Lobby/Title"));
+        Assert.Equal("Background4", Play.Sprite("Lobby/Background")); // the main panel's; the mission panel names none
         Assert.DoesNotContain("新的任务奖励", Play.Log());
         Play.Click("Lobby/Return");
         Assert.Equal(new float[] { 0, 0, 2000 }, new float[] { X("Lobby/Main"), X("Lobby/Menu"), X("Lobby/Mission") });

@@ -32,6 +32,11 @@ public class MissionArmorTests
         {
             Play.NewGame();
             Play.Click("Lobby/Menu/BtnMission", 1);
+            // a list builds its rows when its tab first shows it
+            foreach (string tab in new string[] { "Achieve", "Daily", "Event", "Main" })
+            {
+                Play.Click(M + "Tabs/" + tab);
+            }
         }
         finally
         {
@@ -39,9 +44,27 @@ public class MissionArmorTests
         }
     }
 
+    static string Shown()
+    {
+        string shown = "";
+        foreach (string tab in new string[] { "Main", "Achieve", "Daily", "Event" })
+        {
+            shown += On(M + tab) ? tab + ";" : "";
+        }
+        return shown;
+    }
+
     [Fact]
     public void TabsListOpenMissionsAndNeedServerTimeForDailyAndEvent()
     {
+        // The tabs are one toggle group: Main on at first, a click shows only that tab's list.
+        Play.NewGame();
+        Play.Click("Lobby/Menu/BtnMission", 1);
+        Assert.Equal("Main;", Shown());
+        Play.Click(M + "Tabs/Daily", 0.1f);
+        Play.Click(M + "Tabs/Daily", 0.1f); // a second click leaves the chosen tab on
+        Assert.Equal("Daily;", Shown());
+
         OpenMissions(GameData.Singleton.STime);
         Assert.Equal("拥有1架战机;出战战机升到5级;开启无尽模式;通关故事模式第一章;", Rows("Main"));
         Assert.Equal("累计升级战机5次;升级必杀技3次;开启Boss模式;", Rows("Achieve"));
@@ -63,10 +86,12 @@ public class MissionArmorTests
         Assert.Equal(4, Play.Find(M + "Main/Grid").transform.childCount);
 
         ServerTime old = new ServerTime();
-        old.DateTime = new DateTime(2023, 6, 1);
+        old.time = 1685577600; // 2023-06-01
         OpenMissions(old);
         Assert.Equal("tag_Task-Event_locked", Play.Sprite(M + "Tabs/Event/Select"));
         Assert.False(Play.Find(M + "Tabs/Event").GetComponent<UIToggle>().enabled);
+        Play.Click(M + "Tabs/Event", 0.1f);
+        Assert.Equal("Main;", Shown());
         Assert.Equal("", Rows("Event"));
     }
 
@@ -82,6 +107,7 @@ public class MissionArmorTests
         Assert.True(On(M + "Main/Grid/0/BtnGo") && !On(M + "Main/Grid/0/BtnTake"));
         Assert.False(On(M + "Tabs/Main/Notification"));
         // 每日登录 is alone in its chain: the row goes.
+        Play.Click(M + "Tabs/Daily", 0.1f);
         Play.Click(M + "Daily/Grid/0/BtnTake");
         Assert.Contains("Toast: [ffffff]金币[ffff00]*200", Play.Log());
         Assert.Equal("今日升级战机3次;", Rows("Daily"));

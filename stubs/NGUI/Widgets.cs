@@ -1,4 +1,5 @@
 // Stand-in for the NGUI UI library (widgets and controls), written from its callers in this project.
+using System.Collections.Generic;
 using UnityEngine;
 
 public abstract class UIRect : MonoBehaviour
@@ -61,15 +62,73 @@ public class UIInput : MonoBehaviour
     public string value { get { return mValue; } set { mValue = value; if (label != null) label.text = value; } }
 }
 
+// Toggles of one group (not 0) turn each other off, and a click does not turn a group's chosen toggle off;
+// Start sets startsActive; onChange runs on each change with current set to the toggle.
 public class UIToggle : MonoBehaviour
 {
+    static List<UIToggle> sList = new List<UIToggle>();
+    public static UIToggle current;
     public bool value;
+    public int group;
+    public bool startsActive;
+    public List<EventDelegate> onChange = new List<EventDelegate>();
+
+    void OnEnable() { sList.Add(this); }
+    void OnDisable() { sList.Remove(this); }
+
+    void Start()
+    {
+        value = !startsActive;
+        Set(startsActive);
+    }
 
     void OnClick()
     {
-        if (enabled)
+        if (enabled && (group == 0 || !value))
         {
-            value = !value;
+            Set(!value);
+        }
+    }
+
+    void Set(bool state)
+    {
+        if (value == state)
+        {
+            return;
+        }
+        value = state;
+        if (state && group != 0)
+        {
+            foreach (UIToggle t in sList.ToArray())
+            {
+                if (t != this && t.group == group)
+                {
+                    t.Set(false);
+                }
+            }
+        }
+        UIToggle last = current;
+        current = this;
+        EventDelegate.Execute(onChange);
+        current = last;
+    }
+}
+
+// Keeps the activate objects active while the toggle on its object is on.
+public class UIToggledObjects : MonoBehaviour
+{
+    public List<GameObject> activate = new List<GameObject>();
+
+    void Awake()
+    {
+        GetComponent<UIToggle>().onChange.Add(new EventDelegate(Toggle));
+    }
+
+    public void Toggle()
+    {
+        foreach (GameObject go in activate)
+        {
+            go.SetActive(UIToggle.current.value);
         }
     }
 }
