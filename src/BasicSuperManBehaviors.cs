@@ -52,7 +52,7 @@ public class BasicSuperManBehaviors : ActorBehaivorProvider
 	public override bool InitializeFSM(ActorBehaviorFSM fsm)
 	{
 		// The ids passed here must match the constants above. Both rage states share RageEnter and
-		// RageLeave.
+		// RageLeave, which skip a switch from one rage state to the other.
 		fsm.InitialAddBehavior(new ActorBehavior(1, SpawnEnter, SpawnUpdate, SpawnLeave, null, "Spawn"));
 		fsm.InitialAddBehavior(new ActorBehavior(0, IdleEnter, IdleUpdate, IdleLeave, null, "Idle"));
 		fsm.InitialAddBehavior(new ActorBehavior(4, MoveEnter, MoveUpdate, MoveLeave, null, "Move"));
@@ -362,6 +362,10 @@ public class BasicSuperManBehaviors : ActorBehaivorProvider
 
 	public static void RageEnter(Actor ac, ActorBehavior last)
 	{
+		if (last != null && (last.Id == RAGE_ATTACK || last.Id == RAGE_MOVE_ATTACK))
+		{
+			return;
+		}
 		SuperMan superMan = ac as SuperMan;
 		superMan.ActorAnimator_.SwitchAnimation(7, 1f);
 		GameObject gameObject = AssetsManager.Singleton.LoadGameObjectByResType("Eff_Item_PowerMax_Player", AssetsManager.RestType2PathName(AssetsManager.ResType.Effect), AssetsManager.ResType.Effect, true, false);
@@ -432,6 +436,10 @@ public class BasicSuperManBehaviors : ActorBehaivorProvider
 
 	public static void RageLeave(Actor ac, ActorBehavior next)
 	{
+		if (next.Id == RAGE_ATTACK || next.Id == RAGE_MOVE_ATTACK)
+		{
+			return;
+		}
 		SuperMan superMan = ac as SuperMan;
 		// The score call and effect shutdown run only if the effect is still showing.
 		if (superMan.PowerMax_Effect != null && superMan.PowerMax_Effect.activeSelf)

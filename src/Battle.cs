@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// The battle HUD (root of the Battle view): combo counter, toast, battle shop, the battle's gift
-/// panel for the offer at the end, and the NGUI camera.
+/// panel for the offer at the end, the NGUI camera and the background.
 /// </summary>
 public class Battle : MonoBehaviour
 {
@@ -13,6 +13,8 @@ public class Battle : MonoBehaviour
 	public BattlePurchasePanel BattlePurchase;
 	public KXGiftPackagePanel GiftPanel;
 	public Camera UICamera;
+	// The stage's background, set by GameScene from the game mode.
+	public UISprite Background;
 
 	public static void SetLevelName(string levelName)
 	{

@@ -137,12 +137,19 @@ public class GameScene : MonoBehaviour
 		mGameMode.LoadGame();
 		mGameMode.ReconstructStage();
 		mPreload.LoadAll();
+		mBattle.Background.spriteName = mGameMode.GetStageBg();
 		KXDebug.Log("battle " + Game._GameMode + ": " + mGameMode.mAircraftGroup2Spawns.Count + " time groups, " + mGameMode.mAircraftWave2Spawns.Count + " wave groups");
 
 		GameObject hero = AssetsManager.Singleton.LoadGameObjectByResType("SuperMan_" + GameData.Singleton.CurrentGang.SuperManId,
 			AssetsManager.RestType2PathName(AssetsManager.ResType.SuperMan), AssetsManager.ResType.SuperMan, true);
 		hero.transform.position = new Vector3(0, 0, -8);
 		mSuperMan = hero.GetComponent<SuperMan>();
+		// The hero fights with the current fighter's Hp and Atk (Def is a lobby figure only).
+		mSuperMan.SetMaxHP(GameData.Singleton.CurrentGang.FinalHp);
+		foreach (Emitter.EmitterParent e in hero.GetComponentsInChildren<Emitter.EmitterParent>(true))
+		{
+			e.BulletPrefab.Damage = GameData.Singleton.CurrentGang.FinalAtk;
+		}
 		// The fighter's pets fly with the hero; its Transform takes them to their points.
 		PetModel[] pets = { GameData.Singleton.CurrentGang.LeftPetM, GameData.Singleton.CurrentGang.RightPetM };
 		for (int i = 0; i < pets.Length; i++)

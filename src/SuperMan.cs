@@ -5,8 +5,9 @@ using Emitter;
 
 /// <summary>
 /// The hero, driven by BasicSuperManBehaviors (started in SPAWN). It attacks once the battle
-/// runs (IDLE -> ATTACK), moves while the pointer is down (ATTACK <-> MOVE_ATTACK), applies the
-/// switches others queue (SetBehavior2Switch) and dies at 0 HP. Power-ups raise attackState.
+/// runs (IDLE -> ATTACK), moves while the pointer is down (ATTACK <-> MOVE_ATTACK, in rage
+/// RAGE_ATTACK <-> RAGE_MOVE_ATTACK), applies the switches others queue (SetBehavior2Switch) and
+/// dies at 0 HP. Power-ups raise attackState.
 /// </summary>
 public class SuperMan : Actor
 {
@@ -69,6 +70,14 @@ public class SuperMan : Actor
 		else if (current == BasicSuperManBehaviors.MOVE_ATTACK && !RawInput.IsPressing())
 		{
 			mBehaviorFSM.Switch2(BasicSuperManBehaviors.ATTACK);
+		}
+		else if (current == BasicSuperManBehaviors.RAGE_ATTACK && RawInput.IsPressing())
+		{
+			mBehaviorFSM.Switch2(BasicSuperManBehaviors.RAGE_MOVE_ATTACK);
+		}
+		else if (current == BasicSuperManBehaviors.RAGE_MOVE_ATTACK && !RawInput.IsPressing())
+		{
+			mBehaviorFSM.Switch2(BasicSuperManBehaviors.RAGE_ATTACK);
 		}
 		mBehaviorFSM.UpdateBehaviors();
 		mAnimator.SyncGameSceneTimeScale();

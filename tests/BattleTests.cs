@@ -68,6 +68,9 @@ public class BattleTests
 		StartEndless("CurGang", 1004, "Gang_1004", "1,0,0,1,1,1,1");
 		Host.Run(0.5f);
 		Transform hero = Play.Find("SuperMan_1004").transform;
+		// The hero has the fighter's Hp (1262).
+		float hp = GameData.Singleton.CurrentGang.FinalHp;
+		Assert.Equal(new float[] { hp, hp }, new float[] { GameScene.Singleton.mSuperMan.HP, GameScene.Singleton.mSuperMan.MaxHP });
 		Assert.Equal(5f, Camera.main.orthographicSize);
 		Assert.InRange(hero.position.z, -7.9f, -0.5f);
 		RunUntil("Spawn -> Idle");
@@ -112,7 +115,15 @@ public class BattleTests
 		RunUntil("Attack -> RAGE_ATTACK", 2);
 		AssertInOrder("hero attack2", "hero attack3", "hero attack4", "RAGE_ATTACK", "score multiple +1");
 		Assert.True(Play.Find("SuperMan_1001/PowerMax").activeSelf);
-		Assert.InRange(RunUntil("RAGE_ATTACK -> Attack", 10), hero.RageDurationTime - 0.1f, hero.RageDurationTime + 0.1f);
+		// The finger drags the hero in rage too, without starting the rage over.
+		Vector3 start = hero.transform.position;
+		float k = 2 * Camera.main.orthographicSize / Screen.height;
+		DragTo(320, 480, 420, 580);
+		AssertNear(start + new Vector3(100 * k, 0, 100 * k), hero.transform.position);
+		Host.SetMouse(420, 580, false);
+		Assert.InRange(31 * Dt + RunUntil("RAGE_ATTACK -> Attack", 10), hero.RageDurationTime - 0.1f, hero.RageDurationTime + 0.1f);
+		AssertInOrder("RAGE_ATTACK -> RAGE_MOVE_ATTACK", "RAGE_MOVE_ATTACK -> RAGE_ATTACK", "score multiple +1", "RAGE_ATTACK -> Attack");
+		Assert.Equal(3, mLog.Split(new string[] { "score multiple +1", "SE_PowerMax" }, StringSplitOptions.None).Length - 1);
 		Assert.False(Play.Find("SuperMan_1001/PowerMax").activeSelf);
 		Assert.Equal(SuperMan.AttackState.attack3, hero.attackState);
 	}
@@ -160,19 +171,18 @@ public class BattleTests
 	{
 		StartEndless();
 		RunUntil("wave 1 at");
-		Actor hit = null;
-		for (float t = 0; hit == null; t += Dt)
+		// Only the enemies take hits (and show their damage) until the hero is let die below.
+		SuperMan hero = GameScene.Singleton.mSuperMan;
+		hero.Invincible = true;
+		GameObject label = null;
+		for (float t = 0; label == null; t += Dt)
 		{
 			Assert.True(t < 10, "no hit");
 			Host.Frame(Dt);
-			foreach (Actor a in GameScene.Singleton.Actors)
-			{
-				hit = a.HP < a.MaxHP && a.Force == Actor.ForceType.Enemy ? a : hit;
-			}
+			label = Host.Find("Battle/UIRoot/FloatingDamageValue");
 		}
-		Assert.Equal(0, hit.HP % 10);
-		GameObject label = Play.Find("Battle/UIRoot/FloatingDamageValue");
-		Assert.Equal("-10", label.GetComponent<UILabel>().text);
+		// A bullet hits for the fighter's Atk (99).
+		Assert.Equal("-" + GameData.Singleton.CurrentGang.FinalAtk, label.GetComponent<UILabel>().text);
 		Vector3 at = label.transform.position;
 		Host.Frame(Dt);
 		Assert.True(label.transform.position.y > at.y, "the damage value drifts up");
@@ -184,8 +194,9 @@ public class BattleTests
 		RunUntil("kill ", 10);
 		Assert.True(int.Parse(LastCombo()) > combo);
 		Assert.Equal(LastCombo(), Play.Text("Battle/UIRoot/Combo/Count"));
+		Host.Run(0.3f);
 		Assert.True(label == null, "the damage value is removed after its delay");
-		SuperMan hero = GameScene.Singleton.mSuperMan;
+		hero.Invincible = false;
 		hero.OnHit(hero.HP);
 		RunUntil("battle lost", 0.1f);
 		AssertInOrder("-> DIE", "battle lost");

@@ -71,6 +71,8 @@ public class BossTests
     public void OrdersPlayTheirAnimationAndKeepTheirEmittersOnForTheirWindow()
     {
         Boss boss = Battle(1);
+        // the hero's bullets (its Atk) would end phase 1 before its orders are through
+        boss.Invincible = true;
         Transform body = boss.transform.Find("Body");
         SkeletonAnimation skeleton = body.GetComponent<SkeletonAnimation>();
         // order 1 of phase 1: the aimed emitters on gun_l and gun_r, stationary, max(3 s, clip 2 s) + alert 0.5 s
@@ -195,6 +197,7 @@ public class BossTests
     public void Boss90019SwingsBelowTheTopEdgeAndTurnsItsCabinFasterLater()
     {
         Boss boss = Battle(0);
+        Assert.Equal("Bg_Boss_90019", Play.Sprite("Battle/UIRoot/Background"));
         SuperMan hero = GameScene.Singleton.mSuperMan;
         Transform cabin = boss.transform.Find("Cabin");
         // between 0 and 1.5 below the top edge (the camera still zooms out), at most 1 unit/s
