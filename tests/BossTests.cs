@@ -112,9 +112,12 @@ public class BossTests
         SkeletonAnimation skeleton = body.GetComponent<SkeletonAnimation>();
         int told = -1;
         boss.mAttackStateArgs += delegate(Boss b, int index) { told = index; };
-        // the bar breaks 2 s into order 1, whose 3.5 s timers then come due during the phase change
+        // the bar breaks 2 s into order 1 (not before, by the hero's bullets), whose 3.5 s timers then
+        // come due during the phase change
+        boss.Invincible = true;
         Until(() => skeleton.AnimationName == "Attack_1", 2.1f);
         Host.Run(2f);
+        boss.Invincible = false;
         boss.OnHit(boss.HP);
         Assert.Equal(boss.MaxHP, boss.HP);
         Assert.Equal(Boss.AttackState.Attack2, boss.attackState);
@@ -137,6 +140,7 @@ public class BossTests
         float hp = boss.HP;
         boss.OnHit(100);
         Assert.Equal(hp - 100, boss.HP);
+        boss.Invincible = true;
         Host.Run(0.5f);
         Assert.Equal(SuperMan.AttackState.attack3, hero.attackState);
         Assert.Contains("item 20007 picked up, hero attack2\nitem 20007 picked up, hero attack3", Play.Log());
