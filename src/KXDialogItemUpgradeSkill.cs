@@ -19,8 +19,9 @@ public class KXDialogItemUpgradeSkill : KXUI
         SkillName.text = gang.SkillM.Name;
         SkillLevel.text = "等级 " + gang.SkillM.Level + "/" + gang.SkillM.MaxLevel;
         Price.text = KXMaterial.GetName(gang.UpgradeSkillUnit) + " " + gang.UpgradeSkillPrice;
-        SetGOActive(Price.gameObject, gang.SkillM.Level < gang.SkillM.MaxLevel);
-        SetGOActive(UpgradeGo, gang.SkillM.Level < gang.SkillM.MaxLevel);
+        bool upgradable = gang.SkillM.Level < gang.SkillM.MaxLevel;
+        SetGOActive(Price.gameObject, upgradable);
+        SetGOActive(UpgradeGo, upgradable);
     }
 
     public void Upgrade()

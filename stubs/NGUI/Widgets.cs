@@ -63,11 +63,10 @@ public class UIInput : MonoBehaviour
 }
 
 // Toggles of one group (not 0) turn each other off, and a click does not turn a group's chosen toggle off;
-// Start sets startsActive; onChange runs on each change with current set to the toggle.
+// Start sets startsActive; onChange runs on each change.
 public class UIToggle : MonoBehaviour
 {
     static List<UIToggle> sList = new List<UIToggle>();
-    public static UIToggle current;
     public bool value;
     public int group;
     public bool startsActive;
@@ -107,10 +106,7 @@ public class UIToggle : MonoBehaviour
                 }
             }
         }
-        UIToggle last = current;
-        current = this;
         EventDelegate.Execute(onChange);
-        current = last;
     }
 }
 
@@ -118,17 +114,19 @@ public class UIToggle : MonoBehaviour
 public class UIToggledObjects : MonoBehaviour
 {
     public List<GameObject> activate = new List<GameObject>();
+    UIToggle mToggle;
 
     void Awake()
     {
-        GetComponent<UIToggle>().onChange.Add(new EventDelegate(Toggle));
+        mToggle = GetComponent<UIToggle>();
+        mToggle.onChange.Add(new EventDelegate(Toggle));
     }
 
     public void Toggle()
     {
         foreach (GameObject go in activate)
         {
-            go.SetActive(UIToggle.current.value);
+            go.SetActive(mToggle.value);
         }
     }
 }
