@@ -261,7 +261,7 @@ public class BasicSuperManBehaviors : ActorBehaivorProvider
 				// Normalised so diagonal input is no faster than a single axis.
 				zero3 = zero3.normalized * num * dt;
 				superMan.transform.position += zero3;
-				vector2 = superMan.transform.position + zero3;
+				vector2 = superMan.transform.position;
 				superMan.transform.position = new Vector3(Mathf.Clamp(vector2.x, zero.x, zero2.x), 0f, Mathf.Clamp(vector2.z, Game.SceneZero.y, Game.SceneHeight));
 			}
 			else
@@ -453,15 +453,15 @@ public class BasicSuperManBehaviors : ActorBehaivorProvider
 	{
 		SuperMan superMan = ac as SuperMan;
 		mTransFormDT = 0f;
-		// The duration is read from the animation playing before the switch. If track 0 is empty,
-		// the previous value is kept.
+		superMan.ActorAnimator_.SpineAnim.loop = false;
+		superMan.ActorAnimator_.SwitchAnimation(2, 1f);
+		// The duration is read from the transform animation just set. If track 0 is empty, the
+		// previous value is kept.
 		Spine.TrackEntry current = superMan.ActorAnimator_.SpineAnim.state.GetCurrent(0);
 		if (current != null)
 		{
 			mTransFormTime = current.Animation.Duration;
 		}
-		superMan.ActorAnimator_.SpineAnim.loop = false;
-		superMan.ActorAnimator_.SwitchAnimation(2, 1f);
 		for (int i = 0; i < superMan.Pet.Count; i++)
 		{
 			// Pets are parented to the hero, so the pet points below are local to it.

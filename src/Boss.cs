@@ -200,13 +200,16 @@ public class Boss : Aircraft
                 mEmitterSchedules = new List<BossEmitterSchedule>();
                 mOrderSchedules[mOrder - 1].EmitterSchedules = mEmitterSchedules;
             }
-            // An Order of 0 adds another order and rebinds slot 0 to the new emitter list, so all
-            // rows with Order 0 end up in order slot 0.
+            // An Order of 0 adds order slot 0 once per phase, and all rows with Order 0 join its
+            // emitter list.
             if (orderData == 0)
             {
-                mOrderSchedules.Add(new OrderSchedule());
-                mEmitterSchedules = new List<BossEmitterSchedule>();
-                mOrderSchedules[0].EmitterSchedules = mEmitterSchedules;
+                if (mOrderSchedules.Count == 0)
+                {
+                    mOrderSchedules.Add(new OrderSchedule());
+                    mOrderSchedules[0].EmitterSchedules = new List<BossEmitterSchedule>();
+                }
+                mEmitterSchedules = mOrderSchedules[0].EmitterSchedules;
             }
             BossEmitterSchedule bes = new BossEmitterSchedule();
 
@@ -647,13 +650,13 @@ public class Boss : Aircraft
                 sp.PrefabName = DieEffect;
                 sp.Initialize();
             }
-            Timer.Singleton.SetSchedule(2.5f * GameScene.Singleton.GameTimeScale, (Schedule s) =>
-            {
-                GameScene.Singleton.SetGameTimeScale(1f);
-                Destroy();
-            });
-
         }
+        // Normal speed and the boss's end come whether or not the effect was found.
+        Timer.Singleton.SetSchedule(2.5f * GameScene.Singleton.GameTimeScale, (Schedule s) =>
+        {
+            GameScene.Singleton.SetGameTimeScale(1f);
+            Destroy();
+        });
     }
     public override void SetHP(float hp)
     {

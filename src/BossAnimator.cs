@@ -86,14 +86,14 @@ public class BossAnimator : ActorAnimator
             string AnimationName = string.Empty;
             if (st == (int)Boss_Animator.AniType.Boss_Idle)
             {
-                // Idle clips are numbered from 1, so Attack1 plays "Idle_1". Die uses the raw
-                // state index, which makes "Idle_0" for Attack1 because state 0 maps to "Idle".
+                // Idle clips are numbered from 1, so Attack1 plays "Idle_1"; Die plays the same
+                // clip, as its state maps to "Idle" too.
                 AnimationName = GetAnimNameByState(st) + "_" + ((int)mBoss.attackState + 1);
                 
             }
             else if (st == (int)Boss_Animator.AniType.Boss_Die)
             {
-                AnimationName = GetAnimNameByState(st) + "_" + (int)mBoss.attackState;
+                AnimationName = GetAnimNameByState(st) + "_" + ((int)mBoss.attackState + 1);
             } 
             // States with no clip name leave mCurrentState unchanged and do nothing.
             if (AnimationName == string.Empty)

@@ -73,6 +73,9 @@ public class BattleTests
 		Assert.Equal(new float[] { hp, hp }, new float[] { GameScene.Singleton.mSuperMan.HP, GameScene.Singleton.mSuperMan.MaxHP });
 		Assert.Equal(5f, Camera.main.orthographicSize);
 		Assert.InRange(hero.position.z, -7.9f, -0.5f);
+		// The transform lasts its own clip, 1.2 s.
+		RunUntil("Spawn -> Transform");
+		Assert.InRange(RunUntil("Transform -> Spawn"), 1.2f, 1.2f + 2 * Dt);
 		RunUntil("Spawn -> Idle");
 		AssertInOrder("SuperMan_1004: - -> Spawn", "Spawn -> Transform", "Transform -> Spawn", "toast: Ready Go", "Spawn -> Idle");
 		Assert.True(Vector3.Distance(hero.position, new Vector3(0, 0, -5)) <= 0.15f, "idle at " + hero.position);

@@ -101,6 +101,22 @@ public class BossTests
         // past the last order the phase starts over
         Until(() => skeleton.AnimationName == "Attack_1", 1.6f);
         Assert.Contains("Boss_Prefab_90001: Attack -> Walking", Play.Log());
+
+        // rows with Order 0 all join the phase's one order, which then plays again
+        boss = Battle(1);
+        boss.Invincible = true;
+        string row = "{\"Phase\":\"1\",\"Order\":\"0\",\"Animation\":\"Attack_1\",\"Bone\":\"gun_X\",\"Duration\":\"3\",\"Stationary\":\"true\","
+            + "\"TimeScale\":\"1\",\"Emitter\":\"Emitter_Boss_Aimed\",\"Timing\":\"Begin\",\"Bullet\":\"Bullet_Boss_Small\"}";
+        boss.OnLoadedJSON(90001, row.Replace("X", "l") + Environment.NewLine + row.Replace("X", "r"));
+        body = boss.transform.Find("Body");
+        skeleton = body.GetComponent<SkeletonAnimation>();
+        for (int i = 0; i < 2; i++)
+        {
+            Until(() => skeleton.AnimationName == "Attack_1", 3.6f);
+            Host.Frame(F);
+            Assert.Equal(2, Emitting(body));
+            Until(() => skeleton.AnimationName == "Idle_1", 3.6f);
+        }
     }
 
     [Fact]
@@ -162,6 +178,7 @@ public class BossTests
         Host.Frame(F);
         Assert.True(boss.IsDead);
         Assert.Contains("boss死亡\nBoss_Prefab_90001: Attack -> Die", Play.Log());
+        Assert.Equal("Idle_2", boss.transform.Find("Body").GetComponent<SkeletonAnimation>().AnimationName);
         // five blasts 0.3 s apart, the first with its sound, the camera shaking
         Host.Run(0.2f);
         Assert.Null(Host.Find("Eff_Boss_Blast"));
@@ -210,11 +227,15 @@ public class BossTests
         Host.Run(2.2f);
         boss.OnHit(boss.HP - boss.MaxHP / 2);
         Assert.Equal(-200f, bar.Panel.clipOffset.x, 1);
-        // no layer left: the boss dies
+        // no layer left: the boss dies, and without its die effect still goes and the battle is won
+        boss.DieEffect = "Eff_Missing";
         boss.OnHit(boss.HP);
         Assert.Equal(-400f, bar.Panel.clipOffset.x);
         Host.Frame(F);
         Assert.True(boss.IsDead);
+        Host.Run(4.5f);
+        Assert.True(boss == null);
+        Assert.Contains("battle won", Play.Log());
     }
 
     [Fact]
