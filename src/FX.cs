@@ -218,8 +218,8 @@ public partial class FX : MonoBehaviour
 
 	void OnDestroy()
 	{
-		// Only in the editor outside play mode is the temp material destroyed and the default
-		// sprite material put back.
+		// In the editor outside play mode the temp material is destroyed and the default sprite
+		// material put back; in play both materials made here go with the object.
 		if (!Application.isPlaying && Application.isEditor)
 		{
 			if (mTempMaterial != null)
@@ -232,6 +232,11 @@ public partial class FX : MonoBehaviour
 				material = mDefaultMaterial;
 				material.hideFlags = HideFlags.None;
 			}
+		}
+		else
+		{
+			Destroy(mTempMaterial);
+			Destroy(mDefaultMaterial);
 		}
 	}
 	#endregion

@@ -89,14 +89,13 @@ public class KXGoUITweerQueue
                 }
                 else
                 {
-                    // An object without tweens or a null entry ends the chain and runs Callback,
-                    // skipping the rest of the queue.
-                    EventCallback();
+                    // An object without tweens, like a null entry, is skipped for the next one.
+                    GoPlay();
                 }
             }
             else
             {
-                EventCallback();
+                GoPlay();
             }
         }
         else
@@ -140,8 +139,7 @@ public class KXGoUITweerQueue
 
 
     /// <summary>
-    /// Only hooks the finish handler and does not start the tween; on finish it advances GoQueue,
-    /// not UtQueue.
+    /// Starts the next tween of UtQueue; its finish plays the one after.
     /// </summary>
     public void UtPlay()
     {
@@ -151,11 +149,12 @@ public class KXGoUITweerQueue
 
             if(ut != null)
             {
-                ut.SetOnFinished(GoPlay);
+                ut.SetOnFinished(UtPlay);
+                ResetTweenAnimAndPlay(ut);
             }
             else
             {
-                EventCallback();
+                UtPlay();
             }
         }
         else

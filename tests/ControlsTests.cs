@@ -261,14 +261,26 @@ public class ControlsTests
         Assert.Equal(new float[] { 2, 5 }, new float[] { sc.transform.localScale.x, p.transform.localPosition.x });
         Assert.Equal(1, done);
 
-        // An object without tweens ends the chain: the callback runs and the rest never plays.
+        // An object without tweens and a null entry are skipped: the rest plays, then the callback runs.
         TweenPosition rest = Tween<TweenPosition>("Rest");
         rest.to = new Vector3(5, 0, 0);
         GameObject plain = Make("Plain", null);
-        KXGoUITweerQueue.Build(new Queue<GameObject>(new GameObject[] { plain, rest.gameObject }), delegate { done++; }).GoPlay();
+        KXGoUITweerQueue.Build(new Queue<GameObject>(new GameObject[] { plain, null, rest.gameObject }), delegate { done++; }).GoPlay();
+        Host.Run(0.2f);
+        Assert.Equal(1, done);
+        Host.Run(0.3f);
+        Assert.Equal(new float[] { 2, 5 }, new float[] { done, rest.transform.localPosition.x });
+
+        // A queue of tweeners: each starts when the one before ends, then the callback.
+        a.from = 0;
+        a.to = 1;
+        sc.to = new Vector3(3, 3, 3);
+        KXGoUITweerQueue.Build(new Queue<UITweener>(new UITweener[] { a, sc }), delegate { done++; }).UtPlay();
+        Host.Run(0.2f);
+        Assert.InRange(a.GetComponent<UISprite>().alpha, 0.1f, 0.9f);
+        Assert.Equal(2f, sc.transform.localScale.x);
         Host.Run(0.5f);
-        Assert.Equal(2, done);
-        Assert.Equal(0f, rest.transform.localPosition.x);
+        Assert.Equal(new float[] { 1, 3, 3 }, new float[] { a.GetComponent<UISprite>().alpha, sc.transform.localScale.x, done });
         foreach (Component c in new Component[] { a, sc, p, rest, plain.transform })
         {
             UnityEngine.Object.Destroy(c.gameObject);
