@@ -108,9 +108,12 @@ public class KXArmorUpgradePanel : KXPanel
 				}
 				
 				// ArmorItemList is indexed by GangList index elsewhere (PanelShow,
-				// RandomShowArmor, BuySucSelcetArmor), which only lines up while every gang is
-				// available.
+				// RandomShowArmor, BuySucSelcetArmor), so an unavailable gang holds null there.
 				ArmorItemList.Add(go);
+			}
+			else
+			{
+				ArmorItemList.Add(null);
 			}
 		}
 		
@@ -175,7 +178,7 @@ public class KXArmorUpgradePanel : KXPanel
 		ArrayList temp = GameData.Singleton.GangContainer.GangList;
 		for(int i= 0;i<temp.Count;i++){
 			Gang gang = temp[i] as Gang;
-			if(gang.IsBuy==false){
+			if(gang.IsBuy==false && gang.IsAvailability){
 				noBuyList.Add(i);	
 			}
 		}
@@ -212,6 +215,7 @@ public class KXArmorUpgradePanel : KXPanel
 			
 			//先全部设为false
 			for(int i=0;i<ArmorItemList.Count;i++){
+				if(ArmorItemList[i]!=null)
 					ArmorItemList[i].GetComponent<KXArmorListItem>().IsSelect = false;
 			}
 			//然后将当前选中设为true
@@ -222,7 +226,8 @@ public class KXArmorUpgradePanel : KXPanel
 			if (temp.IsBuy) {
 				//先全部设为false
 				for (int i = 0; i < ArmorItemList.Count; i++) {
-					ArmorItemList [i].GetComponent<KXArmorListItem> ().IsAttack = false;
+					if (ArmorItemList [i] != null)
+						ArmorItemList [i].GetComponent<KXArmorListItem> ().IsAttack = false;
 				}
 				//然后将当前选中设为true
 				go.transform.GetComponent<KXArmorListItem> ().IsAttack = true;
@@ -305,7 +310,7 @@ public class KXArmorUpgradePanel : KXPanel
 		for(int i=0;i<ArmorItemList.Count;i++){
 			// Entries equal to CurrentIndex are skipped here and set to true right after, so
 			// exactly one item ends selected and attacking.
-			if(i!=CurrentIndex){
+			if(i!=CurrentIndex && ArmorItemList[i]!=null){
 				ArmorItemList[i].GetComponent<KXArmorListItem>().IsSelect = false;
 				ArmorItemList[i].GetComponent<KXArmorListItem>().IsAttack = false;
 			}
@@ -711,9 +716,10 @@ public class KXArmorUpgradePanel : KXPanel
 		} else {
 			g.UpdateExpLeft (originalExp + exp.ExpValue);
 		}
-		// At max level after upgrading, this reads the requirement row for MaxLevel, which must
-		// exist in the table.
-		RefreshExpProgress (g);
+		// At max level after upgrading there is no requirement row to read, as in SetGangParams.
+		if (g.ArmorM.Level < g.ArmorM.MaxLevel) {
+			RefreshExpProgress (g);
+		}
 		RefreshExpSelect ();
 	}
 

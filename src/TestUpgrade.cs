@@ -41,11 +41,14 @@ public class TestUpgrade : KXPanel
           sLevel = gang.SuperManM.Level;
           skillLevel = gang.SkillM.Level;
 
-          // Without a left pet, petLevel keeps its previous value, which is zero on first show and
-          // makes the label read as "no pet".
+          // Without a left pet, petLevel is zero, which makes the label read as "no pet".
           if(gang.LeftPetM != null)
           {
               petLevel = gang.LeftPetM.Level;
+          }
+          else
+          {
+              petLevel = 0;
           }
           if (mArmorLevel != null)
           {
@@ -182,7 +185,7 @@ public class TestUpgrade : KXPanel
           mPetLevel.text = petLevel.ToString();
       }
       /// <summary>
-      /// Both pets get the same petLevel, so the right pet's own level is overwritten here.
+      /// petLevel is the left pet's; the right pet keeps its own level.
       /// </summary>
       protected override void PanelHide()
       {
@@ -190,7 +193,7 @@ public class TestUpgrade : KXPanel
           GameData.Singleton.CurrentGang.SetSuperManLevel(sLevel);
           GameData.Singleton.CurrentGang.SetSkillLevel(skillLevel);
           GameData.Singleton.CurrentGang.SetLeftPetLevel(petLevel);
-          GameData.Singleton.CurrentGang.SetRightPetLevel(petLevel);
+          GameData.Singleton.CurrentGang.SetRightPetLevel(gang.RightPetM != null ? gang.RightPetM.Level : 0);
           // Count runs after all setters so the logged value reflects every new level.
           GameData.Singleton.CurrentGang.Count();
           KXDebug.Log(GameData.Singleton.CurrentGang.GetValue());

@@ -290,5 +290,21 @@ public class GiftLotteryDrawTests
         Play.Click("Lobby/Main/BtnLuckyDraw", 3);
         Assert.Equal("btn_DT1_free", Play.Sprite("Lobby/LuckyDraw/Step1/BtnOne"));
         Assert.False(Active("Lobby/LuckyDraw/Step1/Hint"));
+
+        // without server time the countdown starts from the device clock
+        ServerTime keep = GameData.Singleton.STime;
+        int errors = Host.Exceptions.Count;
+        try
+        {
+            GameData.Singleton.STime = null;
+            Play.NewGame("TutorialEvents", "180");
+            Play.Click("Lobby/Main/BtnLuckyDraw");
+        }
+        finally
+        {
+            GameData.Singleton.STime = keep;
+        }
+        Assert.Equal(errors, Host.Exceptions.Count);
+        Assert.InRange(long.Parse(PlayerPrefs.GetString("lucky_draw_one_freetime")), DateTimeOffset.UtcNow.ToUnixTimeSeconds() - 5, DateTimeOffset.UtcNow.ToUnixTimeSeconds());
     }
 }

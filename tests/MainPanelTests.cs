@@ -138,12 +138,12 @@ public class MainPanelTests
             Play.Text("Lobby/Test/Hero"), Play.Text("Lobby/Test/Skill"), Play.Text("Lobby/Test/Pet") });
         Assert.Equal("1,59,0,2,1,3,7", PlayerPrefs.GetString("Gang_1004"));
 
-        // both pets get Lv4: hero 650/60/30, armor Lv60 2642/280/197, skill 34, pets 186/21/11 and 130/13/8
+        // the left pet gets Lv4, the right keeps Lv7: hero 650/60/30, armor Lv60 2642/280/197, skill 34, pets 186/21/11 and 160/16/11
         Play.Click("Lobby/Return");
-        Assert.Equal("1,60,0,1,1,4,4", PlayerPrefs.GetString("Gang_1004"));
-        Assert.Contains("Gang 1004 烈焰超人 Lv1, 烈焰战机 Lv60 Exp0, 烈焰冲击 Lv1, pet Lv4/4: Hp 3608 Atk 408 Def 246", Play.Log());
+        Assert.Equal("1,60,0,1,1,4,7", PlayerPrefs.GetString("Gang_1004"));
+        Assert.Contains("Gang 1004 烈焰超人 Lv1, 烈焰战机 Lv60 Exp0, 烈焰冲击 Lv1, pet Lv4/7: Hp 3638 Atk 411 Def 249", Play.Log());
         Assert.True(Shown("Lobby/Main"));
-        Assert.Equal(new string[] { "60", "3608", "408", "246" }, new string[] { Play.Text("Lobby/Main/Level"),
+        Assert.Equal(new string[] { "60", "3638", "411", "249" }, new string[] { Play.Text("Lobby/Main/Level"),
             Play.Text("Lobby/Main/Hp"), Play.Text("Lobby/Main/Attack"), Play.Text("Lobby/Main/Def") });
     }
 }

@@ -166,6 +166,18 @@ public class MissionArmorTests
         Play.Click(A + "List/0");
         Assert.Contains("Toast: 选中了[ffff00]开心战机", Play.Log());
         Assert.Equal(1001, GameData.Singleton.CurrentGang.Id);
+
+        // A gang that is not available gets no item; the others keep their own.
+        Play.NewGame("CurGang", 1003, "Gang_1003", "1,1,0,1,1,0,0");
+        ((Gang)GameData.Singleton.GangContainer.GangList[1]).IsAvailability = false;
+        Application.LoadLevel("Lobby");
+        Host.Run(1);
+        Play.Click("Lobby/Main/Hero", 1);
+        Assert.Null(Host.Find(A + "List/1"));
+        Assert.Equal("charname_1003", Play.Sprite(A + "HeroName"));
+        Play.Click(A + "List/0");
+        Assert.Equal(1001, GameData.Singleton.CurrentGang.Id);
+        Assert.True(On(A + "List/0/Attack") && !On(A + "List/2/Attack") && !On(A + "List/2/Select"));
     }
 
     [Fact]
@@ -213,6 +225,8 @@ public class MissionArmorTests
         Assert.Contains("Toast: 选择初级经验卡", Play.Log());
         Play.Click(A + "Upgrade/Btns/BtnUpgrade");
         Assert.Equal("20", Play.Text(A + "Level"));
+        // no requirement row is read at the max level: the bar stays as it was, as SetGangParams leaves it
+        Assert.Equal(450f / 460, Play.Find(A + "Exp").GetComponent<UIProgressBar>().value, 3);
         Assert.False(On(A + "Upgrade/Btns"));
         Assert.Equal("1", Play.Text(A + "Cards/Small/Num"));
         Assert.True(On(A + "Cards/Large"));
