@@ -35,7 +35,7 @@ public class BasicSuperManBehaviors : ActorBehaivorProvider
 
 	private static Vector3 mDestination = Vector3.zero;
 
-	private static float msDraggingDelay = 0.4f;
+	private static float msDraggingDelay = DraggingDelay;
 
 	private static float mSpeed = 15f;
 
@@ -51,17 +51,17 @@ public class BasicSuperManBehaviors : ActorBehaivorProvider
 
 	public override bool InitializeFSM(ActorBehaviorFSM fsm)
 	{
-		// The ids passed here must match the constants above. Both rage states share RageEnter and
-		// RageLeave, which skip a switch from one rage state to the other.
-		fsm.InitialAddBehavior(new ActorBehavior(1, SpawnEnter, SpawnUpdate, SpawnLeave, null, "Spawn"));
-		fsm.InitialAddBehavior(new ActorBehavior(0, IdleEnter, IdleUpdate, IdleLeave, null, "Idle"));
-		fsm.InitialAddBehavior(new ActorBehavior(4, MoveEnter, MoveUpdate, MoveLeave, null, "Move"));
-		fsm.InitialAddBehavior(new ActorBehavior(5, AttackEnter, AttackUpdate, AttackLeave, null, "Attack"));
-		fsm.InitialAddBehavior(new ActorBehavior(6, MoveNAttackEnter, MoveNAttackUpdate, MoveNAttackLeave, null, "MoveNAttack"));
-		fsm.InitialAddBehavior(new ActorBehavior(7, RageEnter, RageAttackUpdate, RageLeave, null, "RAGE_ATTACK"));
-		fsm.InitialAddBehavior(new ActorBehavior(8, RageEnter, RageMoveAttaackUpdate, RageLeave, null, "RAGE_MOVE_ATTACK"));
-		fsm.InitialAddBehavior(new ActorBehavior(2, TransFormEnter, TransFormUpdate, TransFormLeave, null, "Transform"));
-		fsm.InitialAddBehavior(new ActorBehavior(3, DieEnter, DieUpdate, DieLeave, null, "DIE"));
+		// Both rage states share RageEnter and RageLeave, which skip a switch from one rage state to
+		// the other.
+		fsm.InitialAddBehavior(new ActorBehavior(SPAWN, SpawnEnter, SpawnUpdate, SpawnLeave, null, "Spawn"));
+		fsm.InitialAddBehavior(new ActorBehavior(IDLE, IdleEnter, IdleUpdate, IdleLeave, null, "Idle"));
+		fsm.InitialAddBehavior(new ActorBehavior(MOVE, MoveEnter, MoveUpdate, MoveLeave, null, "Move"));
+		fsm.InitialAddBehavior(new ActorBehavior(ATTACK, AttackEnter, AttackUpdate, AttackLeave, null, "Attack"));
+		fsm.InitialAddBehavior(new ActorBehavior(MOVE_ATTACK, MoveNAttackEnter, MoveNAttackUpdate, MoveNAttackLeave, null, "MoveNAttack"));
+		fsm.InitialAddBehavior(new ActorBehavior(RAGE_ATTACK, RageEnter, RageAttackUpdate, RageLeave, null, "RAGE_ATTACK"));
+		fsm.InitialAddBehavior(new ActorBehavior(RAGE_MOVE_ATTACK, RageEnter, RageMoveAttaackUpdate, RageLeave, null, "RAGE_MOVE_ATTACK"));
+		fsm.InitialAddBehavior(new ActorBehavior(TRANS_FORM, TransFormEnter, TransFormUpdate, TransFormLeave, null, "Transform"));
+		fsm.InitialAddBehavior(new ActorBehavior(DIE, DieEnter, DieUpdate, DieLeave, null, "DIE"));
 		// Cleared so a new level starts with the fly-in leg of Spawn, not the return leg.
 		SMback = false;
 		return true;
@@ -81,7 +81,7 @@ public class BasicSuperManBehaviors : ActorBehaivorProvider
 
 	public static int IdleUpdate(Actor ac)
 	{
-		return 0;
+		return IDLE;
 	}
 
 	public static void IdleLeave(Actor ac, ActorBehavior next)
@@ -110,47 +110,45 @@ public class BasicSuperManBehaviors : ActorBehaivorProvider
 	public static int SpawnUpdate(Actor ac)
 	{
 		SuperMan superman = ac as SuperMan;
-		float num = ac.SelfTimeScale * GameScene.Singleton.TimeDelta;
+		float dt = ac.SelfTimeScale * GameScene.Singleton.TimeDelta;
 		Vector3 superStayPoint = GameScene.Singleton.SuperStayPoint;
-		// Spawn runs twice. First it flies forward and hands off to Transform (2). Transform then
-		// returns 1, and with SMback set the hero glides to the stay point.
+		// Spawn runs twice. First it flies forward and hands off to Transform. Transform then
+		// returns to Spawn, and with SMback set the hero glides to the stay point.
 		if (SMback)
 		{
-			float num2 = Vector3.Distance(superman.transform.position, superStayPoint);
-			// Idle (0) is reached only once the hero is within 0.15 of the stay point and the zoom
+			float distance = Vector3.Distance(superman.transform.position, superStayPoint);
+			// Idle is reached only once the hero is within 0.15 of the stay point and the zoom
 			// is within 0.01 of its target (the Lerp below never quite arrives).
-			if (num2 <= 0.15f && Camera.main.camera.orthographicSize >= orthographicSize - 0.01f)
+			if (distance <= 0.15f && Camera.main.camera.orthographicSize >= orthographicSize - 0.01f)
 			{
 				SMback = false;
-				return 0;
+				return IDLE;
 			}
-			if (num2 > 0.15f)
+			if (distance > 0.15f)
 			{
-				Vector3 normalized = (superStayPoint - superman.transform.position).normalized;
+				Vector3 direction = (superStayPoint - superman.transform.position).normalized;
 				// Speed equals the remaining distance, so the approach eases out. At distance 3
 				// and dt 0.02 the hero moves 0.06 this frame.
-				float magnitude = num2 / 1f;
-				superman.transform.position += normalized * magnitude * num;
+				superman.transform.position += direction * distance * dt;
 			}
 			if (Camera.main.camera.orthographicSize < orthographicSize)
 			{
 				float currentSize = Camera.main.camera.orthographicSize;
 				// The blend factor grows with the current size. At size 5 and dt 0.02 it is 0.025,
 				// which takes 5 toward 10 by 0.125.
-				float num3 = Mathf.Lerp(currentSize, orthographicSize, currentSize / 4f * num);
-				Camera.main.camera.orthographicSize = num3;
+				Camera.main.camera.orthographicSize = Mathf.Lerp(currentSize, orthographicSize, currentSize / 4f * dt);
 			}
 		}
 		else if (superman.transform.position.z <= (superStayPoint * 0.1f).z)
 		{
-			superman.transform.position += Vector3.forward * 10f * num;
+			superman.transform.position += Vector3.forward * 10f * dt;
 		}
 		else
 		{
 			SMback = true;
-			return 2;
+			return TRANS_FORM;
 		}
-		return 1;
+		return SPAWN;
 	}
 
 	public static void SpawnLeave(Actor ac, ActorBehavior next)
@@ -165,7 +163,7 @@ public class BasicSuperManBehaviors : ActorBehaivorProvider
 	{
 		if (restoreInput)
 		{
-			msDraggingDelay = 0.4f;
+			msDraggingDelay = DraggingDelay;
 			if (RawInput.IsPressing())
 			{
 				Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
@@ -188,41 +186,41 @@ public class BasicSuperManBehaviors : ActorBehaivorProvider
 			position.z = Mathf.Clamp(position.z, Game.SceneZero.y, Game.SceneHeight);
 			superMan.transform.position = position;
 		}
-		bool flag = true;
-		KXTutorial singleton = KXTutorial.Singleton;
-		if (singleton.HasEvent && singleton.IsInputBlocked)
+		bool canMove = true;
+		KXTutorial tutorial = KXTutorial.Singleton;
+		if (tutorial.HasEvent && tutorial.IsInputBlocked)
 		{
 			// While the tutorial blocks input, only the ExceptSuperMan mode lets the hero move.
-			flag = singleton.CurEvent.mInputBlockFlag == TutorialEvent.InputBlock.ExceptSuperMan;
-			if (!flag)
+			canMove = tutorial.CurEvent.mInputBlockFlag == TutorialEvent.InputBlock.ExceptSuperMan;
+			if (!canMove)
 			{
 				return;
 			}
 		}
-		bool flag2 = false;
-		float num = 2.5f;
+		bool pressing = false;
+		float keySpeed = 2.5f;
 		if (Game.Singleton.GameVersion == Game._GameVersion.TV)
 		{
-			flag2 = (Input.anyKey || Input.anyKeyDown);
+			pressing = Input.anyKey || Input.anyKeyDown;
 			// On TV the first key-down frame moves at 2.5 and held keys move at 5.
-			num = ((!Input.anyKeyDown) ? 5f : 2.5f);
+			keySpeed = !Input.anyKeyDown ? 5f : 2.5f;
 		}
 		else
 		{
-			flag2 = RawInput.IsPressing();
+			pressing = RawInput.IsPressing();
 		}
-		if (flag2 && GameScene.Singleton.GameTimeScale != 0f)
+		if (pressing && GameScene.Singleton.GameTimeScale != 0f)
 		{
-			msDraggingDelay = 0.040000003f;
+			msDraggingDelay = DraggingDelay * 0.1f;
 			RaycastHit hitInfo;
-			Vector3 position4 = Input.mousePosition;
+			Vector3 pointer = Input.mousePosition;
 			if (Application.platform == RuntimePlatform.IPhonePlayer || Application.platform == RuntimePlatform.Android)
 			{
 				// Mobile reads the first touch. This assumes a touch exists whenever the press is
 				// reported.
-				position4 = Input.touches[0].position;
+				pointer = Input.touches[0].position;
 			}
-			Ray ray = Camera.main.ScreenPointToRay(position4);
+			Ray ray = Camera.main.ScreenPointToRay(pointer);
 			if (Physics.Raycast(ray, out hitInfo))
 			{
 				// On the press frame, both the pointer hit and the hero position are stored. The
@@ -234,46 +232,46 @@ public class BasicSuperManBehaviors : ActorBehaivorProvider
 				}
 				msLastDraggingPos = hitInfo.point;
 			}
-			Vector3 zero = Vector3.zero;
-			Vector3 zero2 = Vector3.zero;
+			Vector3 leftEdge = Vector3.zero;
+			Vector3 rightEdge = Vector3.zero;
 			if (Game.Singleton.GameVersion == Game._GameVersion.TV)
 			{
 				// TV limits x to the letterboxed game area. If this width is 1080 on a 1920-wide
 				// screen, each margin is 420 and x runs from 420 to 1500 pixels.
-				float num2 = (float)Game.Singleton.GameAreaW * (float)Screen.width / Game.Singleton.StandardAspectH;
-				float num3 = ((float)Screen.width - num2) * 0.5f;
-				zero = Vector3.right * num3;
-				zero2 = Vector3.right * ((float)Screen.width - num3);
+				float areaWidth = (float)Game.Singleton.GameAreaW * Screen.width / Game.Singleton.StandardAspectH;
+				float margin = (Screen.width - areaWidth) * 0.5f;
+				leftEdge = Vector3.right * margin;
+				rightEdge = Vector3.right * (Screen.width - margin);
 			}
 			else
 			{
-				zero2 = Vector3.right * Screen.width;
+				rightEdge = Vector3.right * Screen.width;
 			}
-			Vector3 vector2 = superMan.transform.position + (hitInfo.point - msLastDraggingPos) * superMan.MoveSpeed;
-			zero = Camera.main.ScreenToWorldPoint(zero);
-			zero2 = Camera.main.ScreenToWorldPoint(zero2);
+			Vector3 newPosition = superMan.transform.position + (hitInfo.point - msLastDraggingPos) * superMan.MoveSpeed;
+			leftEdge = Camera.main.ScreenToWorldPoint(leftEdge);
+			rightEdge = Camera.main.ScreenToWorldPoint(rightEdge);
 			if (Game.Singleton.GameVersion == Game._GameVersion.TV)
 			{
-				float axisRaw = Input.GetAxisRaw("Horizontal");
-				float axisRaw2 = Input.GetAxisRaw("Vertical");
-				Vector3 zero3 = Vector3.zero;
-				zero3.Set(axisRaw, 0f, axisRaw2);
+				float horizontal = Input.GetAxisRaw("Horizontal");
+				float vertical = Input.GetAxisRaw("Vertical");
+				Vector3 keyStep = Vector3.zero;
+				keyStep.Set(horizontal, 0f, vertical);
 				// Normalised so diagonal input is no faster than a single axis.
-				zero3 = zero3.normalized * num * dt;
-				superMan.transform.position += zero3;
-				vector2 = superMan.transform.position;
-				superMan.transform.position = new Vector3(Mathf.Clamp(vector2.x, zero.x, zero2.x), 0f, Mathf.Clamp(vector2.z, Game.SceneZero.y, Game.SceneHeight));
+				keyStep = keyStep.normalized * keySpeed * dt;
+				superMan.transform.position += keyStep;
+				newPosition = superMan.transform.position;
+				superMan.transform.position = new Vector3(Mathf.Clamp(newPosition.x, leftEdge.x, rightEdge.x), 0f, Mathf.Clamp(newPosition.z, Game.SceneZero.y, Game.SceneHeight));
 			}
 			else
 			{
 				mDestination = mBeganPos2 + msLastDraggingPos - mBeganPos;
 				mDestination.y = 0f;
-				mDestination = new Vector3(Mathf.Clamp(mDestination.x, zero.x, zero2.x), 0f, Mathf.Clamp(mDestination.z, Game.SceneZero.y, Game.SceneHeight));
-				Vector3 normalized2 = (mDestination - superMan.transform.position).normalized;
+				mDestination = new Vector3(Mathf.Clamp(mDestination.x, leftEdge.x, rightEdge.x), 0f, Mathf.Clamp(mDestination.z, Game.SceneZero.y, Game.SceneHeight));
+				Vector3 direction = (mDestination - superMan.transform.position).normalized;
 				mSpeed = 15f;
 				// When an Obstacle on the LaserActive layer lies within 1 unit ahead, speed drops
 				// from 15 to 6.
-				if (Physics.Raycast(superMan.transform.position, normalized2, out hitInfo, 1f, 1 << LayerMask.NameToLayer("LaserActive")) && hitInfo.collider.tag == "Obstacle")
+				if (Physics.Raycast(superMan.transform.position, direction, out hitInfo, 1f, 1 << LayerMask.NameToLayer("LaserActive")) && hitInfo.collider.tag == "Obstacle")
 				{
 					mSpeed = 6f;
 				}
@@ -296,7 +294,7 @@ public class BasicSuperManBehaviors : ActorBehaivorProvider
 	{
 		float dt = ac.SelfTimeScale * GameScene.Singleton.TimeDelta;
 		UpdateDragging((SuperMan)ac, dt);
-		return 4;
+		return MOVE;
 	}
 
 	public static void MoveLeave(Actor ac, ActorBehavior next)
@@ -324,10 +322,10 @@ public class BasicSuperManBehaviors : ActorBehaivorProvider
 		// returned.
 		if (superman.attackState == SuperMan.AttackState.attack4)
 		{
-			superman.BehaviorFSM.Switch2(7, false);
-			return 7;
+			superman.BehaviorFSM.Switch2(RAGE_ATTACK, false);
+			return RAGE_ATTACK;
 		}
-		return 5;
+		return ATTACK;
 	}
 
 	public static void AttackLeave(Actor ac, ActorBehavior next)
@@ -349,11 +347,11 @@ public class BasicSuperManBehaviors : ActorBehaivorProvider
 		});
 		if (superMan.attackState == SuperMan.AttackState.attack4)
 		{
-			superMan.BehaviorFSM.Switch2(8, false);
-			return 8;
+			superMan.BehaviorFSM.Switch2(RAGE_MOVE_ATTACK, false);
+			return RAGE_MOVE_ATTACK;
 		}
 		UpdateDragging(superMan, dt);
-		return 6;
+		return MOVE_ATTACK;
 	}
 
 	public static void MoveNAttackLeave(Actor ac, ActorBehavior next)
@@ -368,15 +366,15 @@ public class BasicSuperManBehaviors : ActorBehaivorProvider
 		}
 		SuperMan superMan = ac as SuperMan;
 		superMan.ActorAnimator_.SwitchAnimation(7, 1f);
-		GameObject gameObject = AssetsManager.Singleton.LoadGameObjectByResType("Eff_Item_PowerMax_Player", AssetsManager.RestType2PathName(AssetsManager.ResType.Effect), AssetsManager.ResType.Effect, true, false);
-		if (gameObject != null)
+		GameObject effect = AssetsManager.Singleton.LoadGameObjectByResType("Eff_Item_PowerMax_Player", AssetsManager.RestType2PathName(AssetsManager.ResType.Effect), AssetsManager.ResType.Effect, true, false);
+		if (effect != null)
 		{
-			SpecialEffect component = gameObject.GetComponent<SpecialEffect>();
-			if (component != null)
+			SpecialEffect specialEffect = effect.GetComponent<SpecialEffect>();
+			if (specialEffect != null)
 			{
-				gameObject.transform.position = new Vector3(Camera.main.transform.position.x, 0f, Camera.main.transform.position.z);
-				component.PrefabName = "Eff_Item_PowerMax_Player";
-				component.Initialize();
+				effect.transform.position = new Vector3(Camera.main.transform.position.x, 0f, Camera.main.transform.position.z);
+				specialEffect.PrefabName = "Eff_Item_PowerMax_Player";
+				specialEffect.Initialize();
 			}
 		}
 		else
@@ -409,9 +407,9 @@ public class BasicSuperManBehaviors : ActorBehaivorProvider
 			superman.ActorAnimator_.SwitchAnimation(7, 1f);
 			superman.mAttackState = SuperMan.AttackState.attack3;
 			superman.attackState = SuperMan.AttackState.attack3;
-			return 5;
+			return ATTACK;
 		}
-		return 7;
+		return RAGE_ATTACK;
 	}
 
 	public static int RageMoveAttaackUpdate(Actor ac)
@@ -428,10 +426,10 @@ public class BasicSuperManBehaviors : ActorBehaivorProvider
 			superman.ActorAnimator_.SwitchAnimation(7, 1f);
 			superman.mAttackState = SuperMan.AttackState.attack3;
 			superman.attackState = SuperMan.AttackState.attack3;
-			return 6;
+			return MOVE_ATTACK;
 		}
 		UpdateDragging(superman, dt);
-		return 8;
+		return RAGE_MOVE_ATTACK;
 	}
 
 	public static void RageLeave(Actor ac, ActorBehavior next)
@@ -473,8 +471,8 @@ public class BasicSuperManBehaviors : ActorBehaivorProvider
 	public static int TransFormUpdate(Actor ac)
 	{
 		SuperMan superMan = ac as SuperMan;
-		float num = ac.SelfTimeScale * GameScene.Singleton.TimeDelta;
-		mTransFormDT += num;
+		float dt = ac.SelfTimeScale * GameScene.Singleton.TimeDelta;
+		mTransFormDT += dt;
 		if (mTransFormDT > mTransFormTime)
 		{
 			// When the transform time is up, ReadyGo is shown 0.2s later and Spawn resumes for the
@@ -483,18 +481,16 @@ public class BasicSuperManBehaviors : ActorBehaivorProvider
 			{
 				GameScene.Singleton.ShowReadyGo();
 			});
-			return 1;
+			return SPAWN;
 		}
 		for (int i = 0; i < superMan.Pet.Count; i++)
 		{
-			Vector3 b = Vector3.zero;
-			b = ((i != 0) ? superMan.PetPoint2 : superMan.PetPoint1);
+			Vector3 petPoint = (i != 0) ? superMan.PetPoint2 : superMan.PetPoint1;
 			// The first pet goes to PetPoint1 and the rest go to PetPoint2. At dt 0.02 each closes
 			// 6% of its remaining gap per frame.
-			Vector3 vector = Vector3.Lerp(superMan.Pet[i].transform.localPosition, b, num * 3f);
-			superMan.Pet[i].transform.localPosition = vector;
+			superMan.Pet[i].transform.localPosition = Vector3.Lerp(superMan.Pet[i].transform.localPosition, petPoint, dt * 3f);
 		}
-		return 2;
+		return TRANS_FORM;
 	}
 
 	public static void TransFormLeave(Actor ac, ActorBehavior next)
@@ -508,7 +504,7 @@ public class BasicSuperManBehaviors : ActorBehaivorProvider
 	public static int DieUpdate(Actor ac)
 	{
 		// Die never leaves on its own.
-		return 3;
+		return DIE;
 	}
 
 	public static void DieLeave(Actor ac, ActorBehavior next)
