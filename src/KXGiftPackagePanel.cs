@@ -44,7 +44,7 @@ public class KXGiftPackagePanel : KXPanel
 		}
 		if (PanelParams != null)
 		{
-			p = (PanelParams as PopupConfig);
+			p = PanelParams as PopupConfig;
 			if (p != null)
 			{
 				if (mLobby != null)
@@ -63,7 +63,7 @@ public class KXGiftPackagePanel : KXPanel
 				{
 					bCollider.size = new Vector2(1.5f * getItSprite.localSize.x, 1.5f * getItSprite.localSize.y);
 				}
-				base.SetGOActive(fingerGo, p.IsFinger);
+				SetGOActive(fingerGo, p.IsFinger);
 				UpdateGift();
 			}
 			else
@@ -89,12 +89,12 @@ public class KXGiftPackagePanel : KXPanel
 
 	private void ShowClose()
 	{
-		base.SetGOActive(closeGo, true);
+		SetGOActive(closeGo, true);
 	}
 
 	private void ShowCloseButton()
 	{
-		base.SetGOActive(closeButtonGo, true);
+		SetGOActive(closeButtonGo, true);
 	}
 
 	public void UpdateGift()
@@ -126,12 +126,12 @@ public class KXGiftPackagePanel : KXPanel
 				if (p.PopType == 0)
 				{
 					gItem.SetBigGiftSprite(giftByProductId, 1);
-					base.SetGOActive(closeGo, false);
+					SetGOActive(closeGo, false);
 					// CloseStyle 1 holds the close button back for 3 seconds on paid offers; free
 					// offers never get it back from this timer.
 					if (p.CloseStyle == 1)
 					{
-						base.SetGOActive(closeButtonGo, false);
+						SetGOActive(closeButtonGo, false);
 						if (!giftByProductId.IsFree)
 						{
 							Invoke("ShowCloseButton", 3f);
@@ -146,16 +146,16 @@ public class KXGiftPackagePanel : KXPanel
 					getItSprite.gameObject.transform.localPosition = new Vector2(80f, -268f);
 					SetfingerGoPosition(getItSprite.transform.localPosition);
 					Game.Singleton.SetSpriteName(getItSprite, "button_purchaseAll");
-					base.SetGOActive(priceButtonLabel.gameObject, true);
-					base.SetGOActive(priceLabel.gameObject, false);
+					SetGOActive(priceButtonLabel.gameObject, true);
+					SetGOActive(priceLabel.gameObject, false);
 				}
 				else if (p.PopType == 1)
 				{
 					gItem.SetBigGiftSprite(giftByProductId, 2);
-					base.SetGOActive(closeButtonGo, false);
+					SetGOActive(closeButtonGo, false);
 					if (p.CloseStyle == 1)
 					{
-						base.SetGOActive(closeGo, false);
+						SetGOActive(closeGo, false);
 						if (!giftByProductId.IsFree)
 						{
 							Invoke("ShowClose", 3f);
@@ -170,16 +170,16 @@ public class KXGiftPackagePanel : KXPanel
 					getItSprite.gameObject.transform.localPosition = new Vector2(-10f, -268f);
 					SetfingerGoPosition(getItSprite.transform.localPosition);
 					Game.Singleton.SetSpriteName(getItSprite, "button_purchaseAll");
-					base.SetGOActive(priceButtonLabel.gameObject, true);
-					base.SetGOActive(priceLabel.gameObject, false);
+					SetGOActive(priceButtonLabel.gameObject, true);
+					SetGOActive(priceLabel.gameObject, false);
 				}
 				else if (p.PopType == 2)
 				{
 					gItem.SetBigGiftSprite(giftByProductId, 2);
-					base.SetGOActive(closeButtonGo, false);
+					SetGOActive(closeButtonGo, false);
 					if (p.CloseStyle == 1)
 					{
-						base.SetGOActive(closeGo, false);
+						SetGOActive(closeGo, false);
 						if (!giftByProductId.IsFree)
 						{
 							Invoke("ShowClose", 3f);
@@ -194,8 +194,8 @@ public class KXGiftPackagePanel : KXPanel
 					getItSprite.gameObject.transform.localPosition = new Vector2(-10f, -268f);
 					SetfingerGoPosition(getItSprite.transform.localPosition);
 					Game.Singleton.SetSpriteName(getItSprite, "button_TakeReward");
-					base.SetGOActive(priceButtonLabel.gameObject, false);
-					base.SetGOActive(priceLabel.gameObject, true);
+					SetGOActive(priceButtonLabel.gameObject, false);
+					SetGOActive(priceLabel.gameObject, true);
 				}
 				// Free offers override the PopType layout: both close controls are hidden and the
 				// claim button is recentred at x = -10, so the pop-up only leaves through
@@ -203,12 +203,12 @@ public class KXGiftPackagePanel : KXPanel
 				if (giftByProductId.IsFree)
 				{
 					DynamicReplaceFreeSprite(giftByProductId);
-					base.SetGOActive(closeGo, false);
-					base.SetGOActive(closeButtonGo, false);
-					base.SetGOActive(priceLabel.gameObject, false);
+					SetGOActive(closeGo, false);
+					SetGOActive(closeButtonGo, false);
+					SetGOActive(priceLabel.gameObject, false);
 					getItSprite.gameObject.transform.localPosition = new Vector2(-10f, getItSprite.gameObject.transform.localPosition.y);
 					SetfingerGoPosition(getItSprite.transform.localPosition);
-					base.SetGOActive(priceButtonLabel.gameObject, false);
+					SetGOActive(priceButtonLabel.gameObject, false);
 					Game.Singleton.SetSpriteName(getItSprite, "button_TakeReward");
 				}
 			}
@@ -249,18 +249,18 @@ public class KXGiftPackagePanel : KXPanel
 		else if (b.ProductId == 101)
 		{
 			sprieLabelName = "FreeGift_amount_101";
-			StageDifficulty sDifficulty2 = GameScene.Singleton.GameMode.GetSDifficulty();
-			if (sDifficulty2 == StageDifficulty.EASY)
+			StageDifficulty sDifficulty = GameScene.Singleton.GameMode.GetSDifficulty();
+			if (sDifficulty == StageDifficulty.EASY)
 			{
 				sprieName = "FreeGift_101_1";
 				labelText = "初级经验卡";
 			}
-			if (sDifficulty2 == StageDifficulty.NORMAL)
+			if (sDifficulty == StageDifficulty.NORMAL)
 			{
 				sprieName = "FreeGift_101_2";
 				labelText = "中级经验卡";
 			}
-			if (sDifficulty2 == StageDifficulty.HARD)
+			if (sDifficulty == StageDifficulty.HARD)
 			{
 				sprieName = "FreeGift_101_3";
 				labelText = "高级经验卡";
@@ -334,24 +334,24 @@ public class KXGiftPackagePanel : KXPanel
 				}
 				else if (b.ProductId == 101)
 				{
-					StageInfo currentStage2 = GameData.Singleton.CurrentStage;
-					if (currentStage2 != null)
+					StageInfo currentStage = GameData.Singleton.CurrentStage;
+					if (currentStage != null)
 					{
-						StageDifficulty sDifficulty2 = GameScene.Singleton.GameMode.GetSDifficulty();
+						StageDifficulty sDifficulty = GameScene.Singleton.GameMode.GetSDifficulty();
 						// Experience card id follows difficulty: 30301 EASY, 30302 NORMAL, 30303
 						// HARD; other difficulties keep 30301 with the previous success text.
 						int goodid = 30301;
-						if (sDifficulty2 == StageDifficulty.EASY)
+						if (sDifficulty == StageDifficulty.EASY)
 						{
 							goodid = 30301;
 							b.BuySucString = "购买成功！\n获得 初级经验卡[ffff00]*1[ffffff]";
 						}
-						if (sDifficulty2 == StageDifficulty.NORMAL)
+						if (sDifficulty == StageDifficulty.NORMAL)
 						{
 							goodid = 30302;
 							b.BuySucString = "购买成功！\n获得 中级经验卡[ffff00]*1[ffffff]";
 						}
-						if (sDifficulty2 == StageDifficulty.HARD)
+						if (sDifficulty == StageDifficulty.HARD)
 						{
 							goodid = 30303;
 							b.BuySucString = "购买成功！\n获得 高级经验卡[ffff00]*1[ffffff]";
