@@ -140,9 +140,9 @@ public class KXArmorUpgradePanel : KXPanel
 	protected override void PanelShow ()
 	{
 		mLobby.BackId = 1;
-		ShowUI(-4);
-		ShowUI(-6);
-		ShowUI(-2, new Title(true,"title_ArmorInfo", false));
+		ShowUI((int)KXLobbyUIStruct.Common_Return);
+		ShowUI((int)KXLobbyUIStruct.Common_Tab);
+		ShowUI((int)KXLobbyUIStruct.Common_Title, new Title(true,"title_ArmorInfo", false));
 		//刷新出战值
 		RefreshCombatPower();
 		//刷新经验卡

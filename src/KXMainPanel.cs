@@ -131,9 +131,9 @@ public class KXMainPanel : KXPanel
 		}
 
 		mLobby.BackId = -1003;
-		HideUI (-2);
-		ShowUI (-4);
-		ShowUI (-6);
+		HideUI ((int)KXLobbyUIStruct.Common_Title);
+		ShowUI ((int)KXLobbyUIStruct.Common_Return);
+		ShowUI ((int)KXLobbyUIStruct.Common_Tab);
 
 		Gang superMan = GameData.Singleton.CurrentGang;
 

@@ -70,9 +70,9 @@ public class KXMissionPanel : KXPanel
         mLobby.SwitchArmorDemoEnum(ArmorDemo.DemoType.Null, 0, 0);
         mLobby.BackId = 1;
         
-        ShowUI(-2, new Title(true, "title_TaskList", false));
-        ShowUI(-4);
-        HideUI(-6);
+        ShowUI((int)KXLobbyUIStruct.Common_Title, new Title(true, "title_TaskList", false));
+        ShowUI((int)KXLobbyUIStruct.Common_Return);
+        HideUI((int)KXLobbyUIStruct.Common_Tab);
 
         UpdateNotification();
         MainMC.UpdateData();

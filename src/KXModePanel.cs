@@ -12,9 +12,9 @@ public class KXModePanel : KXPanel
     protected override void PanelShow()
     {
         mLobby.BackId = 1;
-        ShowUI(-2, new Title(true, "title_" + Mode, false));
-        ShowUI(-4);
-        HideUI(-6);
+        ShowUI((int)KXLobbyUIStruct.Common_Title, new Title(true, "title_" + Mode, false));
+        ShowUI((int)KXLobbyUIStruct.Common_Return);
+        HideUI((int)KXLobbyUIStruct.Common_Tab);
         if (Mode == Game.GameMode.BossMode)
         {
             BossConfig bc = GameData.Singleton.CurrentBC;

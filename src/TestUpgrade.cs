@@ -34,7 +34,7 @@ public class TestUpgrade : KXPanel
       protected override void PanelShow ()
       {
           mLobby.BackId = 1;
-          ShowUI (-2, new Title (true, "title_Upgrade", false));
+          ShowUI ((int)KXLobbyUIStruct.Common_Title, new Title (true, "title_Upgrade", false));
 
           gang = GameData.Singleton.CurrentGang;
           aLevel = gang.ArmorM.Level;
