@@ -21,7 +21,7 @@ public class BasicBossBehaviors : ActorBehaivorProvider
 	}
 
 	private const float FirstAttackDelay = 2f;
-	private const float AttackInterval = 1.5f;
+	protected const float AttackInterval = 1.5f;
 
 	protected static float mRandomTime;
 	// Delay before the first attack order, then the pause between orders.

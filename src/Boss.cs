@@ -139,7 +139,7 @@ public class Boss : Aircraft
         mIteraterEss.Clear();
         mAttackState = AttackState.Attack1;
 
-        SetBehavior2Switch(1);
+        SetBehavior2Switch((int)Actor.Behaviors.Survival);
 
         SuperMan sm = GameScene.Singleton.mSuperMan;
         if (sm != null)
@@ -731,9 +731,9 @@ public class Boss : Aircraft
                 // clears it and starts the first order of the new phase.
                 mCurAction = ChangeAttackStateUpdate;
 
-                SetBehavior2Switch(2);
+                SetBehavior2Switch((int)Actor.Behaviors.Translate);
 
-                GameScene.Singleton.mSuperMan.SetBehavior2Switch(4);
+                GameScene.Singleton.mSuperMan.SetBehavior2Switch(BasicSuperManBehaviors.MOVE);
                 Invincible = true;
             }
             else

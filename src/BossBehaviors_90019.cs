@@ -40,7 +40,7 @@ public class BossBehaviors_90019 : BasicBossBehaviors
 		{
 			boss.OrderAttack();
 			mRandomTime = 0;
-			mRandomTime2 = 1.5f;
+			mRandomTime2 = AttackInterval;
 			// Picks a target 1.5 to 4 units on the side of 2.5 opposite the current z. For
 			// example, at z = 3 the target is between -4 and -1.5, and the clamp below then raises
 			// it to 0.
