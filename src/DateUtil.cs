@@ -10,11 +10,6 @@ public class DateUtil
 		return new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc).AddSeconds(long.Parse(s)).ToLocalTime();
 	}
 
-	public static int DateDiffOfHour(DateTime now, DateTime ago)
-	{
-		return (int)(now - ago).TotalHours;
-	}
-
 	public static int DateDiffOfSecond(DateTime now, DateTime ago)
 	{
 		return (int)(now - ago).TotalSeconds;

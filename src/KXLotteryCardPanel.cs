@@ -165,7 +165,7 @@ public class KXLotteryCardPanel : KXPanel
     /// <param name="cardIndex"></param>
     private void SetCardData(int i, int cardIndex)
     {
-        if (cardIndex == (int)LotteryCardItems.Count - 1)//点击的是月卡
+        if (cardIndex == LotteryCardItems.Count - 1)//点击的是月卡
         {
             if (i == cardIndex)
             {
@@ -257,7 +257,7 @@ public class KXLotteryCardPanel : KXPanel
             // sprite gets a 300x120 collider.
             if (p.ClickRect == (int)PopupConfig.ClickArea.Nomal)
             {
-                bc.size = this.BtnSprite.localSize; ;
+                bc.size = this.BtnSprite.localSize;
             }
             else if (p.ClickRect == (int)PopupConfig.ClickArea.Big)
             {

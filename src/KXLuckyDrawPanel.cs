@@ -109,7 +109,6 @@ public class KXLuckyDrawPanel : KXPanel
         {
             DateTime ago = DateUtil.GetTime(str.Trim());
             DateTime now = GameData.Singleton.STime.DateTime;
-            int totlatime = DateUtil.DateDiffOfHour(now, ago);
             mNeddTime = DateUtil.DateDiffOfSecond(now, ago);
             // Remaining seconds = 6 * 3600 minus seconds since the last free draw, so 2 hours ago
             // gives 21600 - 7200 = 14400.

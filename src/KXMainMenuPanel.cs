@@ -63,7 +63,6 @@ public class KXMainMenuPanel : KXPanel
     }
     public void HideSetting()
     {
-        Vector3 tempv = this.SettingGO.transform.localPosition;
         DoMoveYAnimation(this.SettingTrf, this.SettingGO, false);
     }
     public void ShowComplain()

@@ -95,7 +95,7 @@ public class KXProgressBar : KXUI
 
         // Energy scales from the current background, e.g. p 0.5 on a 200 wide bg gives 100, minus
         // 4 padding = 96.
-        EnergyWidth = (float)p * bgWidth;
+        EnergyWidth = p * bgWidth;
 
         int w = (int)(EnergyWidth - LeftPadding - RightPadding);
 

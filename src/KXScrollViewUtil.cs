@@ -183,7 +183,7 @@ public class KXScrollViewUtil : KXUI
         if(ScrollView != null)
         {
             // Drag amount 0 or 1 jumps to the left or right end of the scroll range.
-            ScrollView.SetDragAmount((float)move, 0);
+            ScrollView.SetDragAmount(move, 0);
         }
     }
 
