@@ -22,14 +22,14 @@ public class Boss_90019 : Boss
     {
 		base.OnGameStart();
 		
-        BossAnimator b3 = mAnimator as BossAnimator;
-        for (int i = 0; i < b3.SpineAnims.Count; i++)
+        BossAnimator ba = mAnimator as BossAnimator;
+        for (int i = 0; i < ba.SpineAnims.Count; i++)
         {
 			// The cabin is found by the name of its skeleton data asset. If no asset has that
 			// name, an error is logged and mSkeletonAnimation stays null.
-			if(b3.SpineAnims[i].skeletonDataAsset.name == "Boss_TANKCabin SkeletonData")
+			if(ba.SpineAnims[i].skeletonDataAsset.name == "Boss_TANKCabin SkeletonData")
 			{
-				mSkeletonAnimation = b3.SpineAnims[i];
+				mSkeletonAnimation = ba.SpineAnims[i];
 				break;
 			}				
         }

@@ -20,11 +20,11 @@ public class CurlyLifebar : Lifebar
     {
 
         // Values above 1 are capped. For a width of 200, a value of 0.25 gives an offset of -150.
-        float v2 = value < 1.0f ? value : 1.0f;
-        float v3 = v2 * Panel.baseClipRegion.z - Panel.baseClipRegion.z;
-        Panel.clipOffset = new Vector2(v3, 0);
+        float capped = value < 1.0f ? value : 1.0f;
+        float offset = capped * Panel.baseClipRegion.z - Panel.baseClipRegion.z;
+        Panel.clipOffset = new Vector2(offset, 0);
         // The base class receives the offset, not the fraction.
-        base.SetValue(v3);
+        base.SetValue(offset);
     }
     public override bool ChangeColor()
     {

@@ -738,11 +738,11 @@ public class KXArmorUpgradePanel : KXPanel
 						mLobby.DismissDialog();
 						// The dialog returns an int; 1 opens screen 16, and any other value is
 						// reported as an error.
-						int myso = (int)o;
-						if(myso==1){
+						int choice = (int)o;
+						if(choice==1){
 							SwitchUI (16);
 						}else{
-							Game.Singleton.LogError("战机升级界面去寻宝弹出框,逻辑错误 : "+myso);
+							Game.Singleton.LogError("战机升级界面去寻宝弹出框,逻辑错误 : "+choice);
 							mLobby.ShowToast("出错啦~");
 						}
 					};
