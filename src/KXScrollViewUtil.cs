@@ -39,7 +39,7 @@ public class KXScrollViewUtil : KXUI
     public List<EventDelegate> onRightClick = new List<EventDelegate>();
 
     /// <summary>
-    /// Not read by the shown code.
+    /// Not read anywhere.
     /// </summary>
     private int offset = 530;  
     

@@ -50,7 +50,7 @@ public class KXUITab : KXUI
     }
 
     /// <summary>
-    /// Not called in the shown code, so tabs get no click handler here.
+    /// Not called anywhere, so tabs get no click handler here.
     /// </summary>
     private void AddClick(UIWidget ui)
     {
