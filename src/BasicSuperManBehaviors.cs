@@ -99,7 +99,7 @@ public class BasicSuperManBehaviors : ActorBehaivorProvider
 		Camera.main.camera.orthographicSize = 5f;
 		if (Game._GameMode == Game.GameMode.Endless)
 		{
-			orthographicSize = 10f;
+			orthographicSize = EndlessMode.BattleViewSize;
 		}
 		else
 		{

@@ -10,7 +10,7 @@ public class EndlessMode : GameMode
 {
     public float MaxWaveCount = 5.0f;
     // The battle camera's size in endless (the hero's spawn zooms to it) and its place at rest.
-    private const float BattleViewSize = 10f;
+    public const float BattleViewSize = 10f;
     private Vector3 mCameraRest;
 
 	public override GameMode.GameType GetGameType()
